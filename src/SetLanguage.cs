@@ -4,8 +4,10 @@ using UnityEngine;
 /// Slides the language carousel toward the stored language and, while the player drags it, stores
 /// whichever language slot the carousel is currently over.
 /// </summary>
-public class ScrollLanguage : MonoBehaviour
+public class SetLanguage : MonoBehaviour
 {
+    public static SetLanguage instance;
+    public bool isSetLanguage;
     [SerializeField]
     GameObject Content;
 
@@ -21,6 +23,7 @@ public class ScrollLanguage : MonoBehaviour
     // Start is called before the first frame update
     private void Start()
     {
+        instance = this;
         Content_recT = Content.GetComponent<RectTransform>();
     }
 
@@ -63,6 +66,7 @@ public class ScrollLanguage : MonoBehaviour
         if(currentLanguageID != GetLanguageID())
         {
             isActive = true;
+            isSetLanguage = true;
             currentLanguageID = GetLanguageID();
             // Slot layout: language 0 at x 0, language 1 at x -4.1, language 2 at x 4.1. Any other
             // stored ID leaves the previous target.
