@@ -275,7 +275,7 @@ namespace UnityEngine
 		{
 			if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
 			if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
-			if (v.GetType().IsValueType) return v;
+			if (v.GetType().IsValueType || v.GetType().GetConstructor(Type.EmptyTypes) == null) return v;
 			if (v is IList list)
 			{
 				IList copy = (IList)Activator.CreateInstance(v.GetType(), v is Array a ? new object[] { a.Length } : new object[0]);
