@@ -233,7 +233,7 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsNotSerialized && !typeof(Delegate).IsAssignableFrom(f.FieldType))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute)) && !typeof(Delegate).IsAssignableFrom(f.FieldType))
 						yield return f;
 		}
 
@@ -275,6 +275,7 @@ namespace UnityEngine
 		{
 			if (v == null || v is string || v.GetType().IsPrimitive || v.GetType().IsEnum) return v;
 			if (v is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+			if (v is Delegate d) return d.Target is Object t && map.TryGetValue(t, out Object bound) ? Delegate.CreateDelegate(d.GetType(), bound, d.Method) : d;
 			if (v.GetType().IsValueType || v.GetType().GetConstructor(Type.EmptyTypes) == null) return v;
 			if (v is IList list)
 			{
