@@ -979,6 +979,7 @@ public class GameController : MonoBehaviour
 	public void _click_MainMenu()
 	{
 		SoundsController.instance.flag_Button = true;
+		DontDestroy.instance.flag_singleton = false;
 		AutoFade.LoadLevel("GameMenu",0.5f,0,Color.clear);
 	}
 

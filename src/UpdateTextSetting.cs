@@ -45,7 +45,7 @@ public class UpdateTextSetting : MonoBehaviour {
 		page3.text      = LoadLanguage.instance.GetText("Setting", "1")["Page 3"].ToString();
 		page4.text      = LoadLanguage.instance.GetText("Setting", "1")["Page 4"].ToString();
 		page5.text      = LoadLanguage.instance.GetText("Setting", "1")["Page 5"].ToString();
-		page6.text      = LoadLanguage.instance.GetText("Setting", "1")["Page 5"].ToString();
+		page6.text      = LoadLanguage.instance.GetText("Setting", "1")["Page 6"].ToString();
 		GiftRd.text     = LoadLanguage.instance.GetText("Setting", "1")["Gift"].ToString();
 		no_text.text    = LoadLanguage.instance.GetText("YesNO", "2")["No"].ToString();
 		yes_text.text   = LoadLanguage.instance.GetText("YesNO", "1")["Yes"].ToString();
