@@ -37,10 +37,10 @@ public class GameHost
 				Engine.Advance(0.5f);
 				break;
 			case "type":
-				string name = words[1];
+				string name = string.Join(" ", words.Skip(1).Take(words.Length - 2));
 				Text field = Engine.Live().Where(g => g.name == name).Select(g => g.GetComponent<Text>()).FirstOrDefault(t => t != null);
 				if (field == null) return "no field " + name + " here\n";
-				field.text = string.Join(" ", words.Skip(2));
+				field.text = words[words.Length - 1];
 				break;
 			case "key":
 				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
