@@ -129,12 +129,13 @@ namespace UnityEngine
 				}
 			}
 			List<Collider2D> colliders = live.SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled && !c.destroyed).ToList();
-			touching.RemoveWhere(p => !colliders.Contains(p.Item1) || !colliders.Contains(p.Item2) || !Overlap(p.Item1, p.Item2));
+			var circles = colliders.ToDictionary(c => c, c => (c.transform.position, Radius(c)));
+			touching.RemoveWhere(p => !circles.ContainsKey(p.Item1) || !circles.ContainsKey(p.Item2) || !Overlap(circles[p.Item1], circles[p.Item2]));
 			for (int i = 0; i < colliders.Count; i++)
 				for (int k = i + 1; k < colliders.Count; k++)
 				{
 					Collider2D a = colliders[i], b = colliders[k];
-					if (Related(a.transform, b.transform) || touching.Contains((a, b)) || !Overlap(a, b)) continue;
+					if (!a.enabled || !b.enabled || touching.Contains((a, b)) || !Overlap(circles[a], circles[b]) || Related(a.transform, b.transform)) continue;
 					touching.Add((a, b));
 					Send(a, b);
 					Send(b, a);
@@ -154,11 +155,11 @@ namespace UnityEngine
 			return c.radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y));
 		}
 
-		static bool Overlap(Collider2D a, Collider2D b)
+		static bool Overlap((Vector3 center, float radius) a, (Vector3 center, float radius) b)
 		{
-			Vector3 d = a.transform.position - b.transform.position;
+			Vector3 d = a.center - b.center;
 			d.z = 0;
-			return d.magnitude <= Radius(a) + Radius(b);
+			return d.magnitude <= a.radius + b.radius;
 		}
 
 		static void Send(Collider2D to, Collider2D other)

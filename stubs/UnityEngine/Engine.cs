@@ -86,7 +86,7 @@ namespace UnityEngine
 				if (g.transform.parent == null && g.activeInHierarchy) AwakeTree(g);
 		}
 
-		internal static List<MonoBehaviour> Behaviours()
+		public static List<MonoBehaviour> Behaviours()
 		{
 			var list = new List<MonoBehaviour>();
 			foreach (GameObject g in objects.ToList())

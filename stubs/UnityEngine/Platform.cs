@@ -62,11 +62,16 @@ namespace UnityEngine
             Data.String.Clear();
         }
 
+        private static string saved;
+        private static readonly JsonSerializerOptions indented = new JsonSerializerOptions { WriteIndented = true };
+
+        // The file is written only when its text changes (scripts save every frame).
         public static void Save()
         {
-            Store data = Data;
-            File.WriteAllText(Path.Combine(loadedFrom, "PlayerPrefs.json"),
-                JsonSerializer.Serialize(data, new JsonSerializerOptions { WriteIndented = true }));
+            string text = JsonSerializer.Serialize(Data, indented);
+            if (text == saved && File.Exists(Path.Combine(loadedFrom, "PlayerPrefs.json"))) return;
+            File.WriteAllText(Path.Combine(loadedFrom, "PlayerPrefs.json"), text);
+            saved = text;
         }
     }
 
@@ -91,11 +96,14 @@ namespace UnityEngine
         {
             get
             {
-                string path = dataPath ?? Path.Combine(Directory.GetCurrentDirectory(), "GameData");
-                Directory.CreateDirectory(path);
-                return path;
+                if (dataPath == null)
+                {
+                    dataPath = Path.Combine(Directory.GetCurrentDirectory(), "GameData");
+                    Directory.CreateDirectory(dataPath);
+                }
+                return dataPath;
             }
-            set { dataPath = value; }
+            set { dataPath = value; Directory.CreateDirectory(value); }
         }
 
         public static int targetFrameRate { get; set; } = -1;
