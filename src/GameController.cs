@@ -1086,8 +1086,13 @@ public class GameController : MonoBehaviour
 	IEnumerator NemDynamite()
 	{
 		yield return new WaitForSeconds(.3f);
-		// The blast effect appears 0.3 seconds in, to line up with the throw animation.
+		// The blast effect appears 0.3 seconds in, to line up with the throw animation; it takes the
+		// catch, and a second later the hook is free for the next throw.
 		Instantiate(VienBoom, new Vector3(-70, 200, 0), Quaternion.identity);
+		MoNeoCollision.flag_destroy = true;
+		yield return new WaitForSeconds(1f);
+		flag_useDynamite = false;
+		isDynamite = false;
 	}
 
 	public void _clickClock()
