@@ -258,6 +258,7 @@ public class GameController : MonoBehaviour
 			{
 				GameObject mineral_eploited = GameObject.Find(name_mineral_eploited);
 				mineral_eploited.GetComponent<Transform>().SetPositionAndRotation(new Vector3(0, -chieudai_dayneo), _goc);
+				Obj.GetComponent<Transform>().rotation = _goc;
 				MoNeoCollision._gift = GameManager.Load_Time_and_Gift("_gift");
 				// The tween works in -180..180 degrees while eulerAngles gives 0..360, so on the
 				// left side 360 is subtracted to keep the swing continuous.

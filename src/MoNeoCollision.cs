@@ -64,6 +64,10 @@ public class MoNeoCollision : SetSpeed
                 }
                 else if (_object.GetComponent<FixedJoint2D>() == null)
                 {
+                    // As on a catch, the held item's collider goes off, so the hook at rest does
+                    // not catch it again.
+                    Obj_Collider2D = _object.GetComponent<PolygonCollider2D>();
+                    Obj_Collider2D.enabled = false;
                     _object.AddComponent<FixedJoint2D>();
                     FixedJoint2D_Object = _object.GetComponent<FixedJoint2D>();
                     FixedJoint2D_Object.autoConfigureConnectedAnchor = false;

@@ -1,0 +1,223 @@
+using UnityEngine;
+using Xunit;
+
+public class FlowTests : Play
+{
+	static GameController Game => GameController.instance;
+
+	void Join(int level) { Do("type Level Input " + level, "click Join Button", "wait 1", "click Play Button", "wait 5"); }
+
+	void TimeOut() { Timer.instance.time = 0; Do("wait 2"); }
+
+	/// <summary>Puts the item on the swinging rope's line and throws at it.</summary>
+	void Throw(string item, float distance = 1.5f)
+	{
+		float a = Game.transform.eulerAngles.z * Mathf.Deg2Rad;
+		Find(item).transform.position = Game.transform.position + distance * new Vector3(Mathf.Sin(a), -Mathf.Cos(a));
+		Do("click Throw Button");
+	}
+
+	void Reel()
+	{
+		for (int i = 0; i < 20 && Game.vector_Moneo != 0; i++)
+			Do("wait 0.5");
+		Do("wait 1");
+	}
+
+	static string Music()
+	{
+		AudioSource music = MusicController.instance._audioSoure;
+		return music.isPlaying ? music.clip.name : "";
+	}
+
+	[Fact]
+	public void ClearingTheMapAtTheGoalWinsToTheShopAndTheLastLevelCongratulates()
+	{
+		PlayerPrefs.SetInt("current_score", 5000);
+		Open();
+		Join(1);
+		Game.objectLists.Clear();
+		Do("wait 1");
+		Assert.True(Shown("Win Panel"));
+		Assert.Equal("5000", Text("Win Score"));
+		Assert.Equal(2, GameManager._get_level());
+		Assert.Equal(5000, GameManager.GetHightScore());
+		Do("wait 4");
+		Assert.Equal("Shop", Scene());
+		Do("key Escape", "click Yes Button", "wait 1");
+		Join(85);
+		Game.objectLists.Clear();
+		Do("wait 5");
+		Assert.Equal("GamePlay", Scene());
+		Assert.True(Shown("Congratulation Panel"));
+		Assert.False(Shown("Win Panel"));
+		Assert.Equal(1, GameManager.GetCongratulation());
+	}
+
+	[Fact]
+	public void TimeOutOffersAReviveThatWinsAfterTheAdOrSkipsToGameOver()
+	{
+		PlayerPrefs.SetInt("num_ice", 2);
+		Open();
+		Join(1);
+		TimeOut();
+		Assert.True(Shown("Revive Panel"));
+		Assert.False(Shown("Skip Button"));
+		Do("wait 1", "click Skip Button");
+		Assert.True(Shown("Game Over Panel"));
+		Do("wait 4");
+		Assert.Equal("GameMenu", Scene());
+		Assert.Equal(0, GameManager._get_level());
+		Assert.Equal(0, GameManager._get_num_help("num_ice"));
+		Join(1);
+		TimeOut();
+		Do("click Yes Revive Button");
+		Assert.True(Shown("Win Panel"));
+		Assert.Equal(650, GameManager.Get_Current_Score());
+		Assert.Equal(1, ReviveController._get_isUseRevive());
+		Assert.Equal(6, ReviveController._get_countDown());
+		Assert.Equal(2, GameManager._get_level());
+	}
+
+	[Fact]
+	public void PauseMenuSavesTheLevelAndContinueResumesIt()
+	{
+		PlayerPrefs.SetInt("current_score", 120);
+		Open();
+		Join(1);
+		Do("click Pause Button");
+		Assert.True(Shown("Setting Panel"));
+		Assert.Equal("Next Level Button is greyed out\n", Do("click Next Level Button"));
+		Do("key Escape", "wait 1");
+		Assert.False(Shown("Setting Panel"));
+		Do("key Escape", "wait 1");
+		Assert.True(Shown("Setting Panel"));
+		int time = Timer.instance.time;
+		Do("click Menu Button");
+		Assert.True(Shown("Saving Panel"));
+		Do("wait 4");
+		Assert.Equal("GameMenu", Scene());
+		Do("click Start Button", "click Continue Button", "wait 0.5");
+		Assert.True(Shown("Loading Panel"));
+		Do("wait 3");
+		Assert.False(Shown("Loading Panel"));
+		Assert.Equal("01", Text("Level"));
+		Assert.Equal(time.ToString(), Text("Time"));
+		Assert.Equal("120", Text("Score"));
+	}
+
+	[Fact]
+	public void UsingIceCountsTheDailyMissionAndPaysItsReward()
+	{
+		ReadMission.SetMission("Use 1 Ice Cube");
+		ReadMission.SetPrice("250$");
+		ReadMission.SetGoalMission(1);
+		ReadMission.SaveMissionCompleted("-0--1-");
+		PlayerPrefs.SetInt("num_ice", 1);
+		Open();
+		Join(1);
+		Assert.Equal("Use 1 Ice Cube (0/1)", Text("Mission"));
+		Assert.Equal("Reward: 250$", Text("Reward"));
+		Do("click Ice Button", "wait 3");
+		Assert.Equal(0, ReadMission.GetGoalMission());
+		Assert.Equal("", ReadMission.GetMission());
+		Assert.Equal(250, GameManager.Get_Current_Score());
+		Assert.Equal("250", Text("Score"));
+	}
+
+	[Fact]
+	public void MusicFollowsThePlayAndSavedMuteSilencesMusicAndSounds()
+	{
+		MusicController.SetMusic(1);
+		SoundsController.SetSounds(1);
+		PlayerPrefs.SetInt("current_score", 650);
+		Open();
+		Assert.Equal("BG", Music());
+		Do("type Level Input 1", "click Join Button", "wait 1", "click Play Button", "wait 2.5");
+		Assert.Equal("nhac thu thach", Music());
+		Do("wait 3");
+		Assert.StartsWith("nhac game", Music());
+		Game.objectLists.Clear();
+		Do("wait 1");
+		Assert.StartsWith("nhac shop", Music());
+		Do("wait 4", "click Play Button", "wait 5");
+		TimeOut();
+		Do("wait 1", "click Skip Button");
+		Assert.Equal("nhac thua cuoc", Music());
+		Assert.True(MusicController.instance._audioSoure.mute);
+		SoundsController sounds = SoundsController.instance;
+		Assert.True(sounds._audioSoure.mute && sounds._audioSoure1.mute && sounds._audioSoure2.mute);
+	}
+
+	[Fact]
+	public void MissionCountsOnlyItsOwnKind()
+	{
+		PlayerPrefs.SetInt("num_ice", 2);
+		PlayerPrefs.SetInt("num_dynamite", 1);
+		Open();
+		Join(81);
+		var cases = new (string what, int type, int counted)[]
+		{
+			("300 gold (1)", 3, 300), ("ruby 2 (1)", 4, 1), ("ruby 2 (2)", 6, 0), ("cua 1 (1)", 5, 1), ("cua 3 (1)", 4, 0),
+			("al 3 (1)", 6, 1), ("ice", 1, 1), ("ice", 2, 0), ("ruby 2 (3)", 2, 1),
+		};
+		foreach (var (what, type, counted) in cases)
+		{
+			MissionController.instance.MissionType = type;
+			ReadMission.SetGoalMission(1000);
+			MissionController.instance.goalMission = 1000;
+			if (what == "ice")
+				Do("key B");
+			else if (type == 2)
+			{
+				Throw(what, 3f);
+				Do("key D");
+				Reel();
+			}
+			else
+			{
+				Throw(what);
+				Reel();
+			}
+			Assert.True(1000 - counted == ReadMission.GetGoalMission(), what + " as type " + type + ": " + ReadMission.GetGoalMission());
+		}
+	}
+
+	[Fact]
+	public void ResumeRebuildsTheRopeToTheHeldItemOrRestsItWhenIdle()
+	{
+		Open();
+		Join(1);
+		Throw("100 gold (1)", 2.5f);
+		Do("key Escape");
+		float rope = Game.chieudai_dayneo, angle = Game.transform.eulerAngles.z;
+		Do("click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 0.5");
+		Assert.InRange(Game.chieudai_dayneo, rope - 0.05f, rope + 0.05f);
+		Assert.InRange(Game.transform.eulerAngles.z, angle - 1, angle + 1);
+		Assert.Equal("100 gold (1)", MoNeoCollision._instance.name_of_exploited_mineral);
+		Assert.True(Vector3.Distance(Find("100 gold (1)").transform.position, Game.mo_neo.transform.position) < 0.5f);
+		Do("wait 6");
+		Assert.Equal(100, GameManager.Get_Current_Score());
+		Do("key Escape", "click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 0.5");
+		Assert.Equal(0.5f, Game.chieudai_dayneo);
+	}
+
+	[Fact]
+	public void ResumeKeepsTakenItemsGoneAndAFinishedLevelStartsFresh()
+	{
+		PlayerPrefs.SetInt("current_score", 600);
+		Open();
+		Join(1);
+		Throw("100 gold (1)");
+		Do("wait 4", "key Escape", "click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 3");
+		Assert.DoesNotContain(Game.objectLists, g => g.name == "100 gold (1)");
+		Assert.Equal(7, Game.objectLists.Count);
+		Assert.Equal("700", Text("Score"));
+		Game.objectLists.Clear();
+		Do("wait 5", "key Escape", "click Yes Button", "wait 1", "click Start Button", "click Continue Button", "wait 1");
+		Assert.True(Shown("Perform Panel"));
+		Assert.Equal("02", Text("Level"));
+		Assert.Equal(59, Timer.instance.time);
+		Assert.Equal(6, Game.objectLists.Count);
+	}
+}
