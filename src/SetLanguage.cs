@@ -84,9 +84,9 @@ public class SetLanguage : MonoBehaviour
             }
         }
 
-        // Skipped while a button-driven slide is running, so passing through a zone on the way
-        // does not overwrite the clicked choice.
-        if (!flag_clickSet)
+        // Only a drag picks a zone, and not while a button-driven slide is running, so passing
+        // through a zone on the way does not overwrite the stored or clicked choice.
+        if (!flag_clickSet && Input.touchCount > 0)
         {
             // Zones: (-1.5, 1.5) picks 0, (1.5, 3) picks 2, (-3, -1.5) picks 1; exactly ±1.5 or
             // beyond ±3 picks nothing.

@@ -201,6 +201,12 @@ public class MenuTests : Play, IDisposable
 		Assert.Equal(0, SetLanguage.GetLanguageID());
 		Assert.Equal("Yes", Text("Yes Text"));
 		Assert.Equal("Tap the screen to throw the hook.", Text("Page 1"));
+		Do("click Next Language Button");
+		Engine.Reset();
+		Open();
+		Do("wait 1");
+		Assert.Equal(1, SetLanguage.GetLanguageID());
+		Assert.Equal("Có", Text("Yes Text"));
 	}
 
 	[Fact]
