@@ -53,15 +53,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) => Data.String.TryGetValue(key, out string v) ? v : defaultValue;
         public static void SetString(string key, string value) { Remove(key); Data.String[key] = value; }
 
-        public static bool HasKey(string key) => Data.Int.ContainsKey(key) || Data.Float.ContainsKey(key) || Data.String.ContainsKey(key);
-
-        public static void DeleteAll()
-        {
-            Data.Int.Clear();
-            Data.Float.Clear();
-            Data.String.Clear();
-        }
-
         private static string saved;
         private static readonly JsonSerializerOptions indented = new JsonSerializerOptions { WriteIndented = true };
 
@@ -79,7 +70,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(message);
-        public static void LogWarning(object message) => Write(message);
         public static void LogError(object message) => Write(message);
 
         private static void Write(object message) =>
