@@ -52,6 +52,10 @@ public class FlowTests : Play
 		Assert.True(Shown("Congratulation Panel"));
 		Assert.False(Shown("Win Panel"));
 		Assert.Equal(1, GameManager.GetCongratulation());
+		Do("click Main Menu Button", "wait 1", "key Escape");
+		Assert.Equal("GameMenu", Scene());
+		Assert.True(Shown("Exit Panel"));
+		Assert.False(Shown("Setting Panel"));
 	}
 
 	[Fact]

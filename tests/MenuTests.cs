@@ -145,6 +145,7 @@ public class MenuTests : Play, IDisposable
 		Assert.False(Shown("Page 2"));
 		Do("click Next Page Button", "click Next Page Button", "click Next Page Button");
 		Assert.True(Shown("Page 6"));
+		Assert.NotEqual(Text("Page 5"), Text("Page 6"));
 		Assert.False(Shown("Next Page Button"));
 		Do("click Back Page Button");
 		Assert.True(Shown("Page 5") && Shown("Next Page Button"));
