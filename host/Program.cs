@@ -88,7 +88,7 @@ public class GameHost
 			if (g.GetComponent<Button>() != null && g.tag == "button") now["button " + g.name] = g.GetComponent<Button>().interactable ? "" : "greyed out";
 		}
 		AudioSource music = MusicController.instance?._audioSoure;
-		if (music != null && music.isPlaying && music.clip != null) now["music"] = music.clip.name + (music.mute ? " (muted)" : "");
+		if (music != null && music.isPlaying) now["music"] = music.clip.name + (music.mute ? " (muted)" : "");
 		var lines = new List<string>();
 		foreach (var pair in now)
 			if (!seen.TryGetValue(pair.Key, out string old) || old != pair.Value) lines.Add(pair.Key + (pair.Value == "" ? "" : ": " + pair.Value));

@@ -17,7 +17,6 @@ namespace Spine
 	public class TrackEntry
 	{
 		public Animation Animation;
-		public bool Loop;
 		public float Delay;
 	}
 
@@ -60,7 +59,7 @@ namespace Spine
 		/// <summary>Replaces the track's animation and its queue; starts at once.</summary>
 		public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
 		{
-			TrackEntry entry = new TrackEntry { Animation = new Animation(animationName), Loop = loop };
+			TrackEntry entry = new TrackEntry { Animation = new Animation(animationName) };
 			Track track = GetTrack(trackIndex);
 			track.queue.Clear();
 			track.time = 0f;
@@ -71,7 +70,7 @@ namespace Spine
 		/// <summary>Queues an animation; on an empty track it starts at once.</summary>
 		public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
 		{
-			TrackEntry entry = new TrackEntry { Animation = new Animation(animationName), Loop = loop, Delay = delay };
+			TrackEntry entry = new TrackEntry { Animation = new Animation(animationName), Delay = delay };
 			Track track = GetTrack(trackIndex);
 			if (track.current == null && track.queue.Count == 0)
 			{
@@ -136,21 +135,15 @@ namespace Spine.Unity
 		public Spine.Skeleton skeleton = new Spine.Skeleton();
 		public float timeScale = 1f;
 
-		public Spine.AnimationState AnimationState { get { return state; } }
-
 		public Spine.Skeleton Skeleton { get { return skeleton; } }
 
-		/// <summary>Track 0's current animation; setting it loops that animation on track 0.</summary>
+		/// <summary>Track 0's current animation, null once cleared.</summary>
 		public string AnimationName
 		{
 			get
 			{
 				Spine.TrackEntry entry = state.GetCurrent(0);
 				return entry == null ? null : entry.Animation.Name;
-			}
-			set
-			{
-				state.SetAnimation(0, value, true);
 			}
 		}
 

@@ -3,19 +3,7 @@ using Xunit;
 
 public class FlowTests : Play
 {
-	static GameController Game => GameController.instance;
-
-	void Join(int level) { Do("type Level Input " + level, "click Join Button", "wait 1", "click Play Button", "wait 5"); }
-
 	void TimeOut() { Timer.instance.time = 0; Do("wait 2"); }
-
-	/// <summary>Puts the item on the swinging rope's line and throws at it.</summary>
-	void Throw(string item, float distance = 1.5f)
-	{
-		float a = Game.transform.eulerAngles.z * Mathf.Deg2Rad;
-		Find(item).transform.position = Game.transform.position + distance * new Vector3(Mathf.Sin(a), -Mathf.Cos(a));
-		Do("click Throw Button");
-	}
 
 	void Reel()
 	{
@@ -35,7 +23,7 @@ public class FlowTests : Play
 	{
 		PlayerPrefs.SetInt("current_score", 5000);
 		Open();
-		Join(1);
+		PlayLevel(1, 5);
 		Game.objectLists.Clear();
 		Do("wait 1");
 		Assert.True(Shown("Win Panel"));
@@ -45,7 +33,7 @@ public class FlowTests : Play
 		Do("wait 4");
 		Assert.Equal("Shop", Scene());
 		Do("key Escape", "click Yes Button", "wait 1");
-		Join(85);
+		PlayLevel(85, 5);
 		Game.objectLists.Clear();
 		Do("wait 5");
 		Assert.Equal("GamePlay", Scene());
@@ -63,7 +51,7 @@ public class FlowTests : Play
 	{
 		PlayerPrefs.SetInt("num_ice", 2);
 		Open();
-		Join(1);
+		PlayLevel(1, 5);
 		TimeOut();
 		Assert.True(Shown("Revive Panel"));
 		Assert.False(Shown("Skip Button"));
@@ -73,7 +61,7 @@ public class FlowTests : Play
 		Assert.Equal("GameMenu", Scene());
 		Assert.Equal(0, GameManager._get_level());
 		Assert.Equal(0, GameManager._get_num_help("num_ice"));
-		Join(1);
+		PlayLevel(1, 5);
 		TimeOut();
 		Do("click Yes Revive Button");
 		Assert.True(Shown("Win Panel"));
@@ -88,7 +76,7 @@ public class FlowTests : Play
 	{
 		PlayerPrefs.SetInt("current_score", 120);
 		Open();
-		Join(1);
+		PlayLevel(1, 5);
 		Do("click Pause Button");
 		Assert.True(Shown("Setting Panel"));
 		Assert.Equal("Next Level Button is greyed out\n", Do("click Next Level Button"));
@@ -119,7 +107,7 @@ public class FlowTests : Play
 		ReadMission.SaveMissionCompleted("-0--1-");
 		PlayerPrefs.SetInt("num_ice", 1);
 		Open();
-		Join(1);
+		PlayLevel(1, 5);
 		Assert.Equal("Use 1 Ice Cube (0/1)", Text("Mission"));
 		Assert.Equal("Reward: 250$", Text("Reward"));
 		Do("click Ice Button", "wait 3");
@@ -159,7 +147,7 @@ public class FlowTests : Play
 		PlayerPrefs.SetInt("num_ice", 2);
 		PlayerPrefs.SetInt("num_dynamite", 1);
 		Open();
-		Join(81);
+		PlayLevel(81, 5);
 		var cases = new (string what, int type, int counted)[]
 		{
 			("300 gold (1)", 3, 300), ("ruby 2 (1)", 4, 1), ("ruby 2 (2)", 6, 0), ("cua 1 (1)", 5, 1), ("cua 3 (1)", 4, 0),
@@ -174,13 +162,13 @@ public class FlowTests : Play
 				Do("key B");
 			else if (type == 2)
 			{
-				Throw(what, 3f);
+				ThrowAt(what, 3f);
 				Do("key D");
 				Reel();
 			}
 			else
 			{
-				Throw(what);
+				ThrowAt(what, 1.5f);
 				Reel();
 			}
 			Assert.True(1000 - counted == ReadMission.GetGoalMission(), what + " as type " + type + ": " + ReadMission.GetGoalMission());
@@ -191,8 +179,8 @@ public class FlowTests : Play
 	public void ResumeRebuildsTheRopeToTheHeldItemOrRestsItWhenIdle()
 	{
 		Open();
-		Join(1);
-		Throw("100 gold (1)", 2.5f);
+		PlayLevel(1, 5);
+		ThrowAt("100 gold (1)", 2.5f);
 		Do("key Escape");
 		float rope = Game.chieudai_dayneo, angle = Game.transform.eulerAngles.z;
 		Do("click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 0.5");
@@ -211,8 +199,8 @@ public class FlowTests : Play
 	{
 		PlayerPrefs.SetInt("current_score", 600);
 		Open();
-		Join(1);
-		Throw("100 gold (1)");
+		PlayLevel(1, 5);
+		ThrowAt("100 gold (1)", 1.5f);
 		Do("wait 4", "key Escape", "click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 3");
 		Assert.DoesNotContain(Game.objectLists, g => g.name == "100 gold (1)");
 		Assert.Equal(7, Game.objectLists.Count);

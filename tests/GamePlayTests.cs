@@ -6,16 +6,15 @@ using Xunit;
 
 public class GamePlayTests : Play
 {
-	static GameController Gc { get { return GameController.instance; } }
 	static Timer Clock { get { return Timer.instance; } }
-	static float Angle() { float z = Gc.transform.eulerAngles.z; return z > 180 ? z - 360 : z; }
+	static float Angle() { float z = Game.transform.eulerAngles.z; return z > 180 ? z - 360 : z; }
 
 	/// <summary>Joins level n from the menu and plays it from the shop: GamePlay with its intro shown.</summary>
 	void Join(int n)
 	{
 		PlayerPrefs.SetInt("numDontBuy", 0);
 		Open();
-		Do("type Level Input " + n, "click Join Button", "wait 1", "click Play Button", "wait 2");
+		PlayLevel(n, 2);
 	}
 
 	/// <summary>As Join, then waits out the intro: the clock runs and throws work.</summary>
@@ -29,12 +28,12 @@ public class GamePlayTests : Play
 		GameObject item = Find(name);
 		Transform items = item.transform.parent;
 		for (int i = 0; i < items.childCount; i++) items.GetChild(i).position = new Vector3(40 + 5 * i, -40, 0);
-		item.transform.position = Gc.transform.position + Gc.transform.rotation * Vector3.down * distance;
+		item.transform.position = Game.transform.position + Game.transform.rotation * Vector3.down * distance;
 		if (item.GetComponent<Move>() is Move m) m.start_posX = m.finish_posX = item.transform.position.x;
 		return item;
 	}
 
-	bool HookAtRest() { return Gc.vector_Moneo == 0 && Gc.chieudai_dayneo == 0.5f && MoNeoCollision.secret_gift_bag == ""; }
+	bool HookAtRest() { return Game.vector_Moneo == 0 && Game.chieudai_dayneo == 0.5f && MoNeoCollision.secret_gift_bag == ""; }
 
 	[Fact]
 	public void LevelLoadsItsMapGoalSkinAndClockWithShopClocks()
@@ -44,7 +43,7 @@ public class GamePlayTests : Play
 		Assert.True(Shown("Hot Player"));
 		Assert.False(Shown("Basic Player") || Shown("Winter Player") || Shown("Beach Player"));
 		Assert.Equal(Resources.Load<Attacks>("Map_59").Goal_score.ToString(), Text("Goal"));
-		Assert.Equal(new[] { "TNT (1)", "TNT (2)", "ruby 1 (1)", "al 1 (1)", "al 3 (1)", "ruby 2 (1)", "ruby 2 (2)", "ruby 2 (3)" }, Gc.objectLists.Select(g => g.name));
+		Assert.Equal(new[] { "TNT (1)", "TNT (2)", "ruby 1 (1)", "al 1 (1)", "al 3 (1)", "ruby 2 (1)", "ruby 2 (2)", "ruby 2 (3)" }, Game.objectLists.Select(g => g.name));
 		Assert.NotNull(Find("stone (1)"));
 		Assert.Equal(79, Clock.time);
 		Assert.Equal(0, PlayerPrefs.GetInt("num_clock"));
@@ -60,12 +59,12 @@ public class GamePlayTests : Play
 		Assert.True(angles.Max() > 70 && angles.Min() < -70 && angles.All(a => Math.Abs(a) <= 80.5f));
 		Until(() => Math.Abs(Angle()) < 1, "wait 0.01");
 		Do("click Throw Button");
-		Assert.True(Gc.chieudai_dayneo > 0.5f);
+		Assert.True(Game.chieudai_dayneo > 0.5f);
 		Do("wait 6");
 		Assert.True(HookAtRest());
 		Assert.Equal("100", Text("Score"));
 		Assert.Equal(100, PlayerPrefs.GetInt("current_score"));
-		Assert.DoesNotContain(Gc.objectLists, g => g.name == "100 gold (1)");
+		Assert.DoesNotContain(Game.objectLists, g => g.name == "100 gold (1)");
 	}
 
 	[Fact]
@@ -76,7 +75,7 @@ public class GamePlayTests : Play
 			Level(level);
 			foreach (string name in names)
 			{
-				int count = Gc.objectLists.Count;
+				int count = Game.objectLists.Count;
 				GameObject item = UnderHook(name, 3f);
 				Do("click Throw Button");
 				Assert.Equal("up", MoNeoCollision.secret_gift_bag);
@@ -86,8 +85,8 @@ public class GamePlayTests : Play
 				Assert.True(HookAtRest(), name);
 				Assert.Equal("0", Text("Score"));
 				Assert.Equal(0, PlayerPrefs.GetInt("current_score"));
-				if (name == "TNT (1)") { Do("wait 1.5"); Assert.True(item == null && Gc.objectLists.Count == count - 1); }
-				else Assert.True(item.transform.position.x < 100 && Gc.objectLists.Count == count, name);
+				if (name == "TNT (1)") { Do("wait 1.5"); Assert.True(item == null && Game.objectLists.Count == count - 1); }
+				else Assert.True(item.transform.position.x < 100 && Game.objectLists.Count == count, name);
 			}
 		}
 	}
@@ -98,13 +97,13 @@ public class GamePlayTests : Play
 		Level(1);
 		UnderHook("100 gold (1)", 40f); // the gold far off-screen on the rope's line, the rest aside
 		Do("click Throw Button");
-		Until(() => Gc.vector_Moneo == -1, "wait 0.01");
-		Assert.True(Gc.mo_neo.transform.position.y <= -5 || Math.Abs(Gc.mo_neo.transform.position.x) >= 8.8f);
-		Assert.Equal(0.15f, Gc.speed);
+		Until(() => Game.vector_Moneo == -1, "wait 0.01");
+		Assert.True(Game.mo_neo.transform.position.y <= -5 || Math.Abs(Game.mo_neo.transform.position.x) >= 8.8f);
+		Assert.Equal(0.15f, Game.speed);
 		Assert.Equal("up", MoNeoCollision.secret_gift_bag);
 		Until(HookAtRest);
 		Assert.Equal(0, PlayerPrefs.GetInt("current_score"));
-		Assert.Equal(8, Gc.objectLists.Count);
+		Assert.Equal(8, Game.objectLists.Count);
 	}
 
 	[Fact]
@@ -116,9 +115,9 @@ public class GamePlayTests : Play
 			Level(5);
 			GameObject bag = UnderHook("gift random (1)", 2.5f);
 			bag.tag = kind;
-			if (kind == "Money") Gc.scoreGift.Add(bag.name + "250");
+			if (kind == "Money") Game.scoreGift.Add(bag.name + "250");
 			Do("click Throw Button");
-			Until(() => !Gc.objectLists.Contains(bag));
+			Until(() => !Game.objectLists.Contains(bag));
 			Do("wait 2");
 			Assert.Equal(kind == "Money" ? "250" : "0", Text("Score"));
 			Assert.Equal(kind == "Money" ? 250 : 0, PlayerPrefs.GetInt("current_score"));
@@ -134,8 +133,8 @@ public class GamePlayTests : Play
 		Level(1);
 		GameObject gold = UnderHook("500 gold (1)", 4.5f);
 		Do("click Throw Button");
-		Until(() => Gc.vector_Moneo == -1);
-		Assert.True(Gc.chieudai_dayneo > 1.5f && MoNeoCollision._gift == 500);
+		Until(() => Game.vector_Moneo == -1);
+		Assert.True(Game.chieudai_dayneo > 1.5f && MoNeoCollision._gift == 500);
 		Do("key D");
 		Assert.Equal(0, PlayerPrefs.GetInt("num_dynamite"));
 		Assert.Equal("x0", Text("Dynamite Count"));
@@ -143,7 +142,7 @@ public class GamePlayTests : Play
 		Do("wait 2");
 		Assert.Equal("0", Text("Score"));
 		Assert.Equal(0, PlayerPrefs.GetInt("current_score"));
-		Assert.DoesNotContain(gold, Gc.objectLists);
+		Assert.DoesNotContain(gold, Game.objectLists);
 		UnderHook("100 gold (1)", 2f);
 		Do("click Throw Button", "wait 4");
 		Assert.Equal(100, PlayerPrefs.GetInt("current_score"));
@@ -156,7 +155,7 @@ public class GamePlayTests : Play
 		Level(11);
 		GameObject tnt = Find("TNT (1)");
 		Do("key B");
-		Assert.True(Gc.flag_clickIce);
+		Assert.True(Game.flag_clickIce);
 		Assert.Equal("x0", Text("Ice Count"));
 		Assert.Equal("10", tnt.tag);
 		string time = Text("Time");
@@ -164,7 +163,7 @@ public class GamePlayTests : Play
 		Do("wait 5");
 		Assert.Equal(time, Text("Time"));
 		Assert.Equal(start + 15 - int.Parse(Text("Ice Countdown")), Clock.time);
-		Until(() => !Gc.flag_clickIce);
+		Until(() => !Game.flag_clickIce);
 		Assert.Equal(start + 1, Clock.time);
 		Assert.Equal((start + 1).ToString(), Text("Time"));
 		Assert.False(Find("Ice Countdown").GetComponent<Text>().enabled);
@@ -176,12 +175,12 @@ public class GamePlayTests : Play
 	{
 		PlayerPrefs.SetInt("num_streng", 1);
 		Level(1);
-		Assert.True(Gc.flag_clickStreng);
+		Assert.True(Game.flag_clickStreng);
 		Assert.Equal(0, PlayerPrefs.GetInt("num_streng"));
 		UnderHook("100 gold (1)", 3f);
 		Do("click Throw Button");
-		Until(() => Gc.vector_Moneo == -1);
-		Assert.Equal(MoNeoCollision._instance._100_speed_up + 0.015f, Gc.speed, 4);
+		Until(() => Game.vector_Moneo == -1);
+		Assert.Equal(MoNeoCollision._instance._100_speed_up + 0.015f, Game.speed, 4);
 	}
 
 	[Fact]

@@ -1,27 +1,14 @@
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class MoverTests : Play
 {
-	static GameController Game { get { return GameController.instance; } }
-
 	/// <summary>Joins level n from the menu and returns when its clock starts.</summary>
 	void Join(int n)
 	{
-		// The host's `type` reads one-word names only, so "Level Input" is filled in directly.
-		Find("Level Input").GetComponent<Text>().text = "" + n;
-		Do("click Join Button", "wait 1", "click Play Button", "wait 3.5");
+		PlayLevel(n, 3.5f);
 		while (Shown("Perform Panel")) Do("wait 0.01");
-	}
-
-	/// <summary>Puts an item on the rope's line, dist from the pivot, and throws the hook at it.</summary>
-	void ThrowAt(string item, float dist)
-	{
-		Transform rope = Game.transform;
-		Find(item).transform.position = rope.position + rope.rotation * Vector3.down * dist;
-		Do("click Throw Button");
 	}
 
 	static float X(string name) { return Find(name).transform.position.x; }

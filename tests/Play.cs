@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -31,6 +32,21 @@ public abstract class Play
 	protected void Open() { host = new GameHost(); }
 
 	protected string Do(params string[] commands) { return string.Concat(commands.Select(c => host.Do(c))); }
+
+	protected static GameController Game { get { return GameController.instance; } }
+
+	/// <summary>Joins a level from the menu, plays it from the shop, then lets that much game time pass.</summary>
+	protected void PlayLevel(int level, float seconds)
+	{
+		Do("type Level Input " + level, "click Join Button", "wait 1", "click Play Button", "wait " + seconds.ToString(CultureInfo.InvariantCulture));
+	}
+
+	/// <summary>Puts an item on the swinging rope's line, that far from the pivot, and throws the hook at it.</summary>
+	protected void ThrowAt(string item, float distance)
+	{
+		Find(item).transform.position = Game.transform.position + Game.transform.rotation * Vector3.down * distance;
+		Do("click Throw Button");
+	}
 
 	protected static GameObject Find(string name) { return Engine.Live().FirstOrDefault(g => g.name == name); }
 	protected static string Text(string name) { return Find(name).GetComponent<Text>().text; }

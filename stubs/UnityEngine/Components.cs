@@ -14,7 +14,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 		public Bounds bounds
 		{
 			get
@@ -85,8 +84,7 @@ namespace UnityEngine
 		/// <summary>0 by default here: the bodies in this game's scenes float until a script turns gravity on.</summary>
 		public float gravityScale;
 		public Vector2 velocity;
-		public float mass = 1f;
-		public void AddForce(Vector2 force) { velocity += force * (Time.fixedDeltaTime / mass); }
+		public void AddForce(Vector2 force) { velocity += force * Time.fixedDeltaTime; }
 	}
 
 	public class Collider2D : Behaviour
@@ -104,7 +102,7 @@ namespace UnityEngine
 		public bool autoConfigureConnectedAnchor = true;
 	}
 
-	public static class Physics2D
+	static class Physics2D
 	{
 		static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
@@ -169,7 +167,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 	public struct Touch
 	{
 		public Vector2 position;

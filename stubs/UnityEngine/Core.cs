@@ -38,8 +38,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			T copy = (T)Engine.Clone(original, true, position, rotation);
-			return copy;
+			return (T)Engine.Clone(original, true, position, rotation);
 		}
 	}
 
@@ -50,7 +49,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; internal set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -62,8 +60,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return activeSelf_; } }
 		public bool activeInHierarchy { get { return !destroyed && activeSelf_ && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public GameObject gameObject { get { return this; } }
-		public Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
 		public void SetActive(bool value)
 		{
@@ -102,7 +98,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
 
 		public static GameObject Find(string name) { return Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 		public static GameObject FindWithTag(string tag) { return Engine.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
@@ -117,7 +112,6 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 	}
 
 	public class Behaviour : Component
@@ -134,10 +128,7 @@ namespace UnityEngine
 		public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
 	}
 
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T)); }
-	}
+	public class ScriptableObject : Object { }
 
 	public class Transform : Component
 	{
@@ -205,15 +196,16 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float time, deltaTime, timeScale = 1f, fixedDeltaTime = 0.02f, unscaledDeltaTime;
+		public static float time, deltaTime, timeScale = 1f, fixedDeltaTime = 0.02f;
 	}
 
 	public class YieldInstruction { }
 	public class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
-		internal bool done;
+		internal IEnumerator routine;
+		internal object wait;
+		internal float until;
 	}
 	public class WaitForSeconds : YieldInstruction
 	{

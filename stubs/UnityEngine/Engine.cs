@@ -41,7 +41,7 @@ namespace UnityEngine
 		/// <summary>Loads a scene at once (the first scene of a run).</summary>
 		public static void Open(string name) { pendingScene = name; LoadPending(); }
 
-		public static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed).ToList(); }
+		public static IEnumerable<GameObject> Live() { return objects.ToList(); }
 
 		/// <summary>Runs frames of 1/60 s until the given game time has passed.</summary>
 		public static void Advance(float seconds)
@@ -51,7 +51,6 @@ namespace UnityEngine
 
 		public static void Frame(float dt = 1f / 60f)
 		{
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour mb in Behaviours()) StartIfDue(mb);
@@ -65,7 +64,7 @@ namespace UnityEngine
 			}
 			Time.deltaTime = frameDelta;
 			foreach (MonoBehaviour mb in Behaviours()) { StartIfDue(mb); Call(mb, "Update"); }
-			foreach (Coroutine c in coroutines.ToList()) Resume(c, false);
+			foreach (Coroutine c in coroutines.ToList()) Resume(c);
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "LateUpdate");
 			foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
 			destroyQueue.Clear();
@@ -86,7 +85,7 @@ namespace UnityEngine
 				if (g.transform.parent == null && g.activeInHierarchy) AwakeTree(g);
 		}
 
-		public static List<MonoBehaviour> Behaviours()
+		internal static List<MonoBehaviour> Behaviours()
 		{
 			var list = new List<MonoBehaviour>();
 			foreach (GameObject g in objects.ToList())
@@ -152,50 +151,30 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			Coroutine c = new Coroutine { owner = owner };
-			c.stack.Push(routine);
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
-			Resume(c, true);
+			Resume(c);
 			return c;
 		}
 
-		static readonly Dictionary<Coroutine, object> waits = new Dictionary<Coroutine, object>();
-		static readonly Dictionary<Coroutine, float> until = new Dictionary<Coroutine, float>();
-
-		static void Resume(Coroutine c, bool first)
+		/// <summary>Runs a coroutine to its next yield once what it waits for has come.</summary>
+		static void Resume(Coroutine c)
 		{
-			if (c.done) return;
-			if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { Finish(c); return; }
-			if (!first && waits.TryGetValue(c, out object w))
-			{
-				if (w is WaitForSeconds && Time.time < until[c]) return;
-				if (w is WaitUntil wu && !wu.predicate()) return;
-				if (w is Coroutine inner && !inner.done) return;
-			}
+			if (!coroutines.Contains(c)) return;
+			if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); return; }
+			if (c.wait is WaitForSeconds && Time.time < c.until) return;
+			if (c.wait is WaitUntil wu && !wu.predicate()) return;
 			try
 			{
-				while (c.stack.Count > 0)
+				while (c.routine.MoveNext())
 				{
-					IEnumerator e = c.stack.Peek();
-					if (!e.MoveNext()) { c.stack.Pop(); continue; }
-					object y = e.Current;
-					if (y is IEnumerator nested) { c.stack.Push(nested); continue; }
-					waits[c] = y;
-					if (y is WaitForSeconds ws) until[c] = Time.time + ws.seconds;
-					if (y is WaitUntil wu && wu.predicate()) continue;
-					return;
+					c.wait = c.routine.Current;
+					if (c.wait is WaitForSeconds ws) c.until = Time.time + ws.seconds;
+					if (!(c.wait is WaitUntil w) || !w.predicate()) return;
 				}
 			}
 			catch (Exception ex) { Report(ex); }
-			Finish(c);
-		}
-
-		static void Finish(Coroutine c)
-		{
-			c.done = true;
 			coroutines.Remove(c);
-			waits.Remove(c);
-			until.Remove(c);
 		}
 
 		internal static void DestroyNow(Object obj)

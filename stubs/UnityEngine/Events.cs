@@ -3,17 +3,17 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
+	public delegate void UnityAction();
 
-    public class UnityEvent
-    {
-        private readonly List<UnityAction> listeners = new List<UnityAction>();
+	public class UnityEvent
+	{
+		private readonly List<UnityAction> listeners = new List<UnityAction>();
 
-        public void AddListener(UnityAction call) => listeners.Add(call);
+		public void AddListener(UnityAction call) => listeners.Add(call);
 
-        public void Invoke()
-        {
-            foreach (var call in listeners.ToArray()) call();
-        }
-    }
+		public void Invoke()
+		{
+			foreach (var call in listeners.ToArray()) call();
+		}
+	}
 }
