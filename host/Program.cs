@@ -33,7 +33,8 @@ public class GameHost
 				if (button == null) return "no button " + rest + " here\n";
 				if (!button.GetComponent<Button>().interactable) return rest + " is greyed out\n";
 				EventSystem.current.SetSelectedGameObject(button);
-				button.GetComponent<Button>().onClick.Invoke();
+				try { button.GetComponent<Button>().onClick.Invoke(); }
+				catch (Exception ex) { Engine.Report(ex); }
 				Engine.Advance(0.5f);
 				break;
 			case "type":

@@ -190,6 +190,10 @@ public class FlowTests : Play
 		Assert.True(Vector3.Distance(Find("100 gold (1)").transform.position, Game.mo_neo.transform.position) < 0.5f);
 		Do("wait 6");
 		Assert.Equal(100, GameManager.Get_Current_Score());
+		float right = 0;
+		for (int i = 0; i < 60; i++, Do("wait 0.1"))
+			if (Game.transform.eulerAngles.z < 180) right = Mathf.Max(right, Game.transform.eulerAngles.z);
+		Assert.InRange(right, 70, 81);
 		Do("key Escape", "click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 0.5");
 		Assert.Equal(0.5f, Game.chieudai_dayneo);
 	}

@@ -88,9 +88,13 @@ public class MenuTests : Play, IDisposable
 	}
 
 	[Fact]
-	public void JoinATypedLevelThroughTheShop()
+	public void JoinATypedLevelThroughTheShopAfterATypo()
 	{
 		Open();
+		Do("type Level Input 1a", "click Join Button", "wait 1");
+		Assert.IsType<FormatException>(Assert.Single(Engine.errors));
+		Engine.errors.Clear();
+		Assert.Equal("GameMenu", Scene());
 		Do("type Level Input 12", "click Join Button", "wait 1");
 		Assert.Equal("Shop", Scene());
 		Assert.Equal("12", Text("Level Number Label"));

@@ -161,7 +161,12 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return _parent == null ? localRotation : _parent.rotation * localRotation; }
-			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
+			set
+			{
+				localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+				// Unity normalises what it stores: a rotation of zero length becomes none.
+				if (localRotation.x == 0f && localRotation.y == 0f && localRotation.z == 0f && localRotation.w == 0f) localRotation = Quaternion.identity;
+			}
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale

@@ -97,7 +97,7 @@ namespace UnityEngine
 
 		static void StartIfDue(MonoBehaviour mb)
 		{
-			if (mb.started || !mb.awoken || !mb.isActiveAndEnabled) return;
+			if (mb.started || !mb.awoken || !mb.isActiveAndEnabled || destroyQueue.Contains(mb) || destroyQueue.Contains(mb.gameObject)) return;
 			mb.started = true;
 			Call(mb, "Start");
 		}
@@ -142,7 +142,7 @@ namespace UnityEngine
 		}
 
 		public static readonly List<Exception> errors = new List<Exception>();
-		static void Report(Exception ex)
+		public static void Report(Exception ex)
 		{
 			errors.Add(ex);
 			Debug.LogError(ex);
