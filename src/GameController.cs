@@ -292,6 +292,8 @@ public class GameController : MonoBehaviour
 			GameManager.Save_vector(0);
 			GameManager.Save_Position_and_Speed(0, 0, 0.08f);
 			GameManager.Save_name_mineral(string.Empty);
+			SaveDenPin(0);
+			SaveStrength(0);
 		}
 		Timer.instance.flag_endTime = false;
 		// Level 0 marks a finished run (see _GameOver), so it is bumped to 1 before the label is
@@ -687,6 +689,7 @@ public class GameController : MonoBehaviour
 		_InformationCanvas.enabled = true;
 		Timer.instance.flag_time = true;
 		MusicController.instance._audioSoure.clip = null;
+		GameMenu.flag_resume = false;
 	}
 
 	IEnumerator StrengthBuyShop()

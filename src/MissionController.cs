@@ -73,6 +73,7 @@ public class MissionController : MonoBehaviour {
 	void Update () {
 		if(goalMission <= 0 && MissionType != 0 && mission != string.Empty) {
 			ReadMission.SetMission(string.Empty);
+			ReadMission.instance.mission = string.Empty;
 			price = ReadMission.GetPrice();
 			mission = ReadMission.GetMission();
 			StartCoroutine(Reward());

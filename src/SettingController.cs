@@ -311,6 +311,7 @@ public class SettingController : MonoBehaviour
         EventSystem.current.currentSelectedGameObject.GetComponent<Transform>().localScale = Vector3.one;
 
         tutorial_page = 1;
+        TutorialPage();
 
         Tutorials_Panel.GetComponent<TweenScale>().ResetToBeginning();
         Tutorials_Panel.GetComponent<TweenScale>().PlayForward();

@@ -95,7 +95,7 @@ public class Shop : MonoBehaviour
 
             // Two visits in a row without a purchase close the shop: the keeper is swapped for the
             // shaking version, item buttons are disabled, and Sorry replaces Spin.
-            if (temp_count == 2)
+            if (temp_count >= 2)
             {
                 isCloseShop = true;
                 manShake.SetActive(true);
@@ -384,7 +384,6 @@ public class Shop : MonoBehaviour
         }
         else
         {
-            flag_buy = false;
             notEnoughMoney = true;
         }
 
@@ -446,10 +445,6 @@ public class Shop : MonoBehaviour
 
                 Clock_button.GetComponent<RectTransform>().position = Vector3.one * 99;
                 BuyPanel.instance.setBuyPanel_pos = Clock_button.GetComponent<RectTransform>().position;
-            }
-            else
-            {
-                flag_buy = false;
             }
         });
     }

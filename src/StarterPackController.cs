@@ -20,6 +20,8 @@ public class StarterPackController : MonoBehaviour
 		SoundsController.instance.flag_Button = true;
 		StarterPack_Panel.SetActive(true);
 		flag_click_StarterPack = true;
+		TargetButton.flag_scanButton = true;
+		TargetButton.instance.isWaitScan = true;
 	}
 
 	public void _click_exit()
@@ -27,5 +29,7 @@ public class StarterPackController : MonoBehaviour
 		SoundsController.instance.flag_Button = true;
 		StarterPack_Panel.SetActive(false);
 		flag_click_exit = true;
+		TargetButton.flag_scanButton = true;
+		TargetButton.instance.isWaitScan = true;
 	}
 }

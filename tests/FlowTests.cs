@@ -96,6 +96,9 @@ public class FlowTests : Play
 		Assert.Equal("01", Text("Level"));
 		Assert.Equal(time.ToString(), Text("Time"));
 		Assert.Equal("120", Text("Score"));
+		Do("key Escape", "click Menu Button", "wait 4", "click Start Button", "click New Game Button", "wait 1");
+		Assert.True(Shown("Perform Panel"));
+		Assert.Equal(59, Timer.instance.time);
 	}
 
 	[Fact]
@@ -115,6 +118,9 @@ public class FlowTests : Play
 		Assert.Equal("", ReadMission.GetMission());
 		Assert.Equal(250, GameManager.Get_Current_Score());
 		Assert.Equal("250", Text("Score"));
+		Do("key Escape", "click Menu Button", "wait 4");
+		PlayLevel(1, 5);
+		Assert.Equal(250, GameManager.Get_Current_Score());
 	}
 
 	[Fact]

@@ -147,7 +147,10 @@ public class MenuTests : Play, IDisposable
 		Do("click Next Page Button", "click Next Page Button");
 		Assert.True(Shown("Page 3") && Shown("Back Page Button"));
 		Assert.False(Shown("Page 2"));
-		Do("click Next Page Button", "click Next Page Button", "click Next Page Button");
+		Do("click Exit Button", "click Setting Button", "click Tutorial Button");
+		Assert.True(Shown("Page 1"));
+		Assert.False(Shown("Page 3"));
+		Do("click Next Page Button", "click Next Page Button", "click Next Page Button", "click Next Page Button", "click Next Page Button");
 		Assert.True(Shown("Page 6"));
 		Assert.NotEqual(Text("Page 5"), Text("Page 6"));
 		Assert.False(Shown("Next Page Button"));

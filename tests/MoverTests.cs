@@ -132,38 +132,49 @@ public class MoverTests : Play
 	[Fact]
 	public void FlashlightLightsADarkLevel()
 	{
+		PlayerPrefs.SetInt("num_ice", 1);
 		Open();
 		Join(30);
 		Assert.True(Shown("Shadow"));
 		Assert.False(Shown("Den Pin Light"));
+		// Ice holds the patrolling flashlight where it is put.
+		Do("key B");
 		ThrowAt("Den pin", 1.3f);
 		Do("wait 1.5");
 		Assert.True(Shown("Den Pin Light"));
 		Assert.False(Shown("Shadow"));
 		Assert.Equal(3f, Game.TdayNeo.duration);
 		Assert.Equal(1, PlayerPrefs.GetInt("isDenPin"));
+		Do("key Escape", "click Menu Button", "wait 4");
+		Join(26);
+		Do("wait 2", "key Escape", "click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 4");
+		Assert.Equal("26", Text("Level"));
+		Assert.True(Shown("Shadow"));
+		Assert.False(Shown("Den Pin Light"));
 	}
 
 	[Fact]
 	public void BarrieCrabsAndLightKeepTheirScaleWhenTurningOthersFlip()
 	{
 		Open();
+		Join(31);
+		Turns("mouse 2 (1)", true);
+		Turns("Den pin", false);
+		Do("key Escape", "click Menu Button", "wait 4");
 		Join(83);
-		// No map has a light (mode 12), so one is cloned from the mouse with its flags switched.
-		Move mouse = Find("mouse 2 (1)").GetComponent<Move>();
-		mouse.mouse2 = false;
-		mouse._light = true;
-		Object.Instantiate(mouse.gameObject).name = "light";
-		foreach (var (name, flips) in new[] { ("mouse 2 (1)", true), ("light", false), ("barrie (1)", false), ("cua 1 (1)", false) })
-		{
-			Move m = Find(name).GetComponent<Move>();
-			float sx = m.transform.localScale.x;
-			bool right = m.flag_right;
-			m.transform.position = new Vector3(right ? m.finish_posX - 0.01f : m.start_posX + 0.01f, m.transform.position.y);
-			Do("wait 0.1");
-			Assert.NotEqual(right, m.flag_right);
-			Assert.Equal(flips ? -sx : sx, m.transform.localScale.x);
-		}
+		Turns("barrie (1)", false);
+		Turns("cua 1 (1)", false);
+	}
+
+	void Turns(string name, bool flips)
+	{
+		Move m = Find(name).GetComponent<Move>();
+		float sx = m.transform.localScale.x;
+		bool right = m.flag_right;
+		m.transform.position = new Vector3(right ? m.finish_posX - 0.01f : m.start_posX + 0.01f, m.transform.position.y);
+		Do("wait 0.1");
+		Assert.NotEqual(right, m.flag_right);
+		Assert.Equal(flips ? -sx : sx, m.transform.localScale.x);
 	}
 
 	[Fact]

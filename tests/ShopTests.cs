@@ -94,6 +94,11 @@ public class ShopTests : Play
 		Assert.Equal("" + (1000 - shop.price_Ice), Text("Money"));
 		Assert.Equal(1, Help("num_ice"));
 		Assert.Equal("x1", Text("Ice Count"));
+		GameManager.Set_Current_Score(shop.price_Clock - 1);
+		Do("click Clock Button", "click Buy Button", "click Play Button");
+		Assert.Equal(0, Help("num_clock"));
+		Assert.Equal("vaytay", Keeper());
+		Assert.Equal(0, Refusals());
 	}
 
 	[Fact]
@@ -132,6 +137,12 @@ public class ShopTests : Play
 		Assert.True(Shown("Sorry Button"));
 		Assert.False(Shown("Spin Button"));
 		Assert.Equal(Closing, Text("Information"));
+		Do("click Play Button", "wait 2");
+		BackToMenu();
+		Join();
+		Assert.Equal(3, Refusals());
+		Assert.False(Usable("Ice Button"));
+		Assert.True(Shown("Sorry Button"));
 	}
 
 	[Fact]
