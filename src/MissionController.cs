@@ -40,7 +40,7 @@ public class MissionController : MonoBehaviour {
 	void Start () {
 		listMcompleted = ReadMission.LoadMissionCompleted();
 		goalMission = ReadMission.GetGoalMission();
-		mission = ReadMission.instance.mission;
+		mission = ReadMission.GetMission();
 
 		switch(ReadMission.instance.missionID) {
 			case 1: MissionType = 1; 
@@ -73,7 +73,6 @@ public class MissionController : MonoBehaviour {
 	void Update () {
 		if(goalMission <= 0 && MissionType != 0 && mission != string.Empty) {
 			ReadMission.SetMission(string.Empty);
-			ReadMission.instance.mission = string.Empty;
 			price = ReadMission.GetPrice();
 			mission = ReadMission.GetMission();
 			StartCoroutine(Reward());
