@@ -351,9 +351,9 @@ public class SettingController : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows only the current page. The Back button is hidden on page 1 and the Next button on page
-    /// 6. Pages 3 and 4 leave both buttons as they were, so the state depends on which neighbour
-    /// was visited before. A value outside 1 to 6 changes nothing.
+    /// Shows only the current page. Page 1 hides the Back button and shows Next, page 6 hides the
+    /// Next button. Pages 3 and 4 leave both buttons as they were, so the state depends on which
+    /// neighbour was visited before. A value outside 1 to 6 changes nothing.
     /// </summary>
     private void TutorialPage()
     {
@@ -361,6 +361,7 @@ public class SettingController : MonoBehaviour
         {
             case 1:
                 BackPageTutorial_Button.SetActive(false);
+                NextPageTutorial_Button.SetActive(true);
 
                 TargetButton.flag_scanButton = true;
                 Tutorial_page1.SetActive(true);
