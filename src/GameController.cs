@@ -219,9 +219,8 @@ public class GameController : MonoBehaviour
 			// Iterates over a copy because objects are removed from objectLists inside the loop.
 			foreach (GameObject o in objectLists.ToArray())
 			{
-				// Destroyed objects are matched by substring of the saved destroy string, so one
-				// name that is contained in another will also remove the longer-named object.
-				if (_save_Obj_Destroy.IndexOf(o.name) != -1)
+				// Each name in the saved destroy string ends in ";", so only a whole name matches.
+				if ((";" + _save_Obj_Destroy).IndexOf(";" + o.name + ";") != -1)
 				{
 					Destroy(o);
 					objectLists.Remove(o);
@@ -350,10 +349,11 @@ public class GameController : MonoBehaviour
 	{
 		// Drains callbacks queued from other threads, such as the rewarded-ad callback, so they
 		// touch Unity objects only on the main thread.
-		while (ExecuteOnMainThread.Count > 0)
-		{
-			ExecuteOnMainThread.Dequeue().Invoke();
-		}
+		lock (ExecuteOnMainThread)
+			while (ExecuteOnMainThread.Count > 0)
+			{
+				ExecuteOnMainThread.Dequeue().Invoke();
+			}
 		if (Input.GetKeyDown(KeyCode.D))
 			_clickDynamite();
 		else if (Input.GetKeyDown(KeyCode.B))
@@ -619,7 +619,7 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// The state is written between the two waits, while the saving panel hides the scene. The
-	/// saved x includes deltaX, so Awake can rebuild the rope angle from the pivot.
+	/// saved x leaves out deltaX, so Awake can rebuild the rope angle from the pivot.
 	/// </summary>
 	IEnumerator SaveGame()
 	{
@@ -630,7 +630,7 @@ public class GameController : MonoBehaviour
 
 		GameManager.Save_vector(vector_Moneo);
 		GameManager.Save_Time_and_Gift(Timer.instance.time, MoNeoCollision._gift);
-		GameManager.Save_Position_and_Speed(GetPosition_moNeo.x + deltaX, GetPosition_moNeo.y, speed);
+		GameManager.Save_Position_and_Speed(GetPosition_moNeo.x - deltaX, GetPosition_moNeo.y, speed);
 		GameManager.Save_name_mineral(MoNeoCollision._instance.name_of_exploited_mineral);
 
 		yield return new WaitForSeconds(1.5f);
@@ -1012,7 +1012,7 @@ public class GameController : MonoBehaviour
 
 	public void callsuccessrevive()
 	{
-		ExecuteOnMainThread.Enqueue(() =>
+		lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
 		{
 			waitNextLevel = false;
 			// A successful rewarded ad lifts the score to the goal, so on the next frame the
@@ -1037,9 +1037,9 @@ public class GameController : MonoBehaviour
 		// throw until this resets it.
 		if (_goc.z != 0)
 		{
-			_goc = new Quaternion();
+			_goc = Quaternion.identity;
 			DayNeo_LineRenderer.SetPosition(1, Vector3.down * 0.5f);
-			TrfMoNeo.rotation = _goc;
+			TrfMoNeo.localRotation = _goc;
 			TrfMoNeo.localPosition = Vector3.down * 0.5f;
 		}
 	}

@@ -84,13 +84,11 @@ public class MissionController : MonoBehaviour {
 	}
 
 	IEnumerator Reward() {
+		TwpReward.enabled = true;
+		yield return new WaitForSeconds(1f);
 		int score = GameManager.Get_Current_Score();
 		int num_ice = GameManager._get_num_help("num_ice");
 		int num_dynamite = GameManager._get_num_help("num_dynamite");
-
-		
-		TwpReward.enabled = true;
-		yield return new WaitForSeconds(1f);
 		SoundsController.instance.flag_500GoldDown = true;
 		if(price.IndexOf("$") != -1) {
 			bonus = int.Parse(price.Remove(price.IndexOf("$")).Replace(" ",string.Empty));

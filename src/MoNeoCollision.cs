@@ -128,7 +128,7 @@ public class MoNeoCollision : SetSpeed
         // it.
         if (GameController.instance.flag_useDynamite && _object != null)
         {
-            if (Obj_Collider2D.enabled == false)
+            if (Obj_Collider2D != null && Obj_Collider2D.enabled == false)
                 Obj_Collider2D.enabled = true;
         }
 
@@ -168,7 +168,7 @@ public class MoNeoCollision : SetSpeed
         yield return new WaitForSeconds(.7f);
         if (name_of_exploited_mineral != string.Empty)
         {
-            GameManager.Set_Destroy_Str(GameManager.Get_Destroy_Str() + name_of_exploited_mineral);
+            GameManager.Set_Destroy_Str(GameManager.Get_Destroy_Str() + name_of_exploited_mineral + ";");
             name_of_exploited_mineral = string.Empty;
         }
         GameController.instance.mineral_count--;

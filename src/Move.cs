@@ -414,7 +414,8 @@ public class Move : SetSpeed {
 				isUp = true; 
 
             // This raises the ice overlay above the hooked object.
-            IceSprR.sortingOrder = 2;
+            if (mode != 12)
+                IceSprR.sortingOrder = 2;
         }
 	}
 

@@ -234,6 +234,7 @@ public class SettingController : MonoBehaviour
             Timer.instance.flag_time = false;
             GameController.instance.TdayNeo.enabled = false;
             MusicController.instance._audioSoure.Pause();
+            SoundsController.instance._audioSoure.Pause();
             SoundsController.instance._audioSoure1.Pause();
             SoundsController.instance._audioSoure2.Pause();
 

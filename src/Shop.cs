@@ -130,10 +130,11 @@ public class Shop : MonoBehaviour
     {
         // Drains every queued action in this frame, including anything enqueued by an action while
         // the loop runs.
-        while (ExecuteOnMainThread.Count > 0)
-        {
-            ExecuteOnMainThread.Dequeue()();
-        }
+        lock (ExecuteOnMainThread)
+            while (ExecuteOnMainThread.Count > 0)
+            {
+                ExecuteOnMainThread.Dequeue()();
+            }
 
         if (SpinController.instance.flag_buySpin == true)
         {
@@ -406,7 +407,7 @@ public class Shop : MonoBehaviour
     {
         // The ad's success callback may arrive off Unity's main thread, where touching UI or
         // PlayerPrefs is not allowed; the work is queued and run by Update.
-        ExecuteOnMainThread.Enqueue(() =>
+        lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
         {
             if (buyID == 1)
             {

@@ -133,10 +133,11 @@ public class SpinController : MonoBehaviour
 
     private void Update()
     {
-        while (ExecuteOnMainThread.Count > 0)
-        {
-            ExecuteOnMainThread.Dequeue()();
-        }
+        lock (ExecuteOnMainThread)
+            while (ExecuteOnMainThread.Count > 0)
+            {
+                ExecuteOnMainThread.Dequeue()();
+            }
 
         if (Shop.instance.notEnoughMoney)
         {
@@ -159,10 +160,10 @@ public class SpinController : MonoBehaviour
             sum += percent[i];
             if (sum >= mRandom)
             {
-                // Prizes 3 and 4 are awarded here, when drawn, before the wheel stops. num_streng
-                // is set to 1, while num_clock is incremented.
+                // Prizes 3 and 4 are awarded here, when drawn, before the wheel stops: one more
+                // strength or clock.
                 if (i + 1 == 3)
-                    GameManager._set_num_help("num_streng", 1);
+                    GameManager._set_num_help("num_streng", 1 + GameManager._get_num_help("num_streng"));
                 else if (i + 1 == 4)
                     GameManager._set_num_help("num_clock", 1 + GameManager._get_num_help("num_clock"));
                 return i;
@@ -220,7 +221,7 @@ public class SpinController : MonoBehaviour
     }
     public void callsuccessfreespin()
     {
-        ExecuteOnMainThread.Enqueue(() =>
+        lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() =>
         {
             flag_spinning = true;
             flag_spinned = false;

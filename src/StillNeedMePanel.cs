@@ -100,7 +100,7 @@ public class StillNeedMePanel : MonoBehaviour
     /// </summary>
     public void callsuccessclickyes()
     {
-        ExecuteOnMainThread.Enqueue(() => {
+        lock (ExecuteOnMainThread) ExecuteOnMainThread.Enqueue(() => {
             // Static, so the flag outlives this panel and stays set until other code clears it.
             flag_Yes = true;
             StillNeedMePanelTweenPos.from = new Vector3(0, 0, 0);
@@ -138,10 +138,11 @@ public class StillNeedMePanel : MonoBehaviour
     {
         // Drains everything queued up to this frame; an action that queues another runs in this
         // same loop.
-        while (ExecuteOnMainThread.Count > 0)
-        {
-            ExecuteOnMainThread.Dequeue().Invoke();
-        }
+        lock (ExecuteOnMainThread)
+            while (ExecuteOnMainThread.Count > 0)
+            {
+                ExecuteOnMainThread.Dequeue().Invoke();
+            }
         
     }
 }

@@ -97,7 +97,7 @@ public class TNT : MonoBehaviour
         yield return new WaitForSeconds(1);
         // Records the name as destroyed, then drops the object from the level list and from the
         // mineral count.
-        GameManager.Set_Destroy_Str(GameManager.Get_Destroy_Str() + gameObject.name);
+        GameManager.Set_Destroy_Str(GameManager.Get_Destroy_Str() + gameObject.name + ";");
         GameController.instance.objectLists.Remove(this.gameObject);
         Destroy(this.gameObject);
         GameController.instance._TNT_count++;
@@ -135,7 +135,7 @@ public class TNT : MonoBehaviour
                 {
                     if(flag_TNT==true || flag_TNT_first==true)
                     {
-                        GameManager.Set_Destroy_Str(GameManager.Get_Destroy_Str() + collision.name);
+                        GameManager.Set_Destroy_Str(GameManager.Get_Destroy_Str() + collision.name + ";");
                         GameController.instance.objectLists.Remove(collision.gameObject);
                         Destroy(collision.gameObject);
                         GameController.instance.mineral_count--;

@@ -113,14 +113,16 @@ public class FlowTests : Play
 		PlayLevel(1, 5);
 		Assert.Equal("Use 1 Ice Cube (0/1)", Text("Mission"));
 		Assert.Equal("Reward: 250$", Text("Reward"));
-		Do("click Ice Button", "wait 3");
+		// The gold reaches the miner during the reward's one-second wait.
+		ThrowAt("300 gold (1)", 3f);
+		Do("wait 1.8", "click Ice Button", "wait 3");
 		Assert.Equal(0, ReadMission.GetGoalMission());
 		Assert.Equal("", ReadMission.GetMission());
-		Assert.Equal(250, GameManager.Get_Current_Score());
-		Assert.Equal("250", Text("Score"));
+		Assert.Equal(550, GameManager.Get_Current_Score());
+		Assert.Equal("550", Text("Score"));
 		Do("key Escape", "click Menu Button", "wait 4");
 		PlayLevel(1, 5);
-		Assert.Equal(250, GameManager.Get_Current_Score());
+		Assert.Equal(550, GameManager.Get_Current_Score());
 	}
 
 	[Fact]
@@ -202,6 +204,17 @@ public class FlowTests : Play
 		Assert.InRange(right, 70, 81);
 		Do("key Escape", "click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 0.5");
 		Assert.Equal(0.5f, Game.chieudai_dayneo);
+		// The miner moved aside before the save; the resumed rope keeps its angle and length.
+		Do("key Escape", "click Menu Button", "wait 4");
+		PlayLevel(30, 5);
+		Do("tilt 0.5", "wait 1", "tilt 0");
+		while (Game.transform.eulerAngles.z > 45 && Game.transform.eulerAngles.z < 315) Do("wait 0.1");
+		ThrowAt("300 gold (1)", 2.5f);
+		Do("key Escape");
+		rope = Game.chieudai_dayneo; angle = Game.transform.eulerAngles.z;
+		Do("click Menu Button", "wait 4", "click Start Button", "click Continue Button", "wait 0.5");
+		Assert.InRange(Game.chieudai_dayneo, rope - 0.05f, rope + 0.05f);
+		Assert.InRange(Game.transform.eulerAngles.z, angle - 1, angle + 1);
 	}
 
 	[Fact]

@@ -146,6 +146,18 @@ public class GamePlayTests : Play
 		UnderHook("100 gold (1)", 2f);
 		Do("click Throw Button", "wait 4");
 		Assert.Equal(100, PlayerPrefs.GetInt("current_score"));
+		// The pearl, caught from an open clam, is blown up as well.
+		PlayerPrefs.SetInt("num_dynamite", 1);
+		Level(47);
+		Until(() => Find("Pearl").GetComponent<CircleCollider2D>().enabled);
+		UnderHook("close (1)", 2.5f);
+		Do("click Throw Button");
+		Until(() => Game.vector_Moneo == -1);
+		Assert.Equal("Pearl", MoNeoCollision._instance.name_of_exploited_mineral);
+		Do("key D");
+		Until(HookAtRest);
+		Assert.Empty(Engine.errors);
+		Assert.Equal(100, PlayerPrefs.GetInt("current_score"));
 	}
 
 	[Fact]

@@ -141,6 +141,7 @@ public class MoverTests : Play
 		Do("key B");
 		ThrowAt("Den pin", 1.3f);
 		Do("wait 1.5");
+		Assert.Empty(Engine.errors);
 		Assert.True(Shown("Den Pin Light"));
 		Assert.False(Shown("Shadow"));
 		Assert.Equal(3f, Game.TdayNeo.duration);

@@ -29,7 +29,7 @@ public class ShopTests : Play
 	static bool MoneyRed() { return Find("Icon Money").GetComponent<Image>().color.g < 0.9f; }
 	static int[] Have() { return new[] { GameManager.Get_Current_Score(), Help("num_dynamite"), Help("num_streng"), Help("num_clock"), Help("num_ice") }; }
 
-	// What a spin of the drawn gift leaves: 250 gold, 2 dynamite, strength 1, +1 clock, 750 gold, +1 ice.
+	// What a spin of the drawn gift leaves: 250 gold, 2 dynamite, +1 strength, +1 clock, 750 gold, +1 ice.
 	static int[] AfterSpin(int[] had, int cost)
 	{
 		int[] want = (int[])had.Clone();
@@ -38,7 +38,7 @@ public class ShopTests : Play
 		{
 			case 0: want[0] += 250; break;
 			case 1: want[1] += 2; break;
-			case 2: want[2] = 1; break;
+			case 2: want[2] += 1; break;
 			case 3: want[3] += 1; break;
 			case 4: want[0] += 750; break;
 			case 5: want[4] += 1; break;
@@ -224,7 +224,7 @@ public class ShopTests : Play
 		int[] count = new int[6];
 		for (int i = 0; i < 3000; i++) count[(int)draw.Invoke(SpinController.instance, null)]++;
 		for (int i = 0; i < 6; i++) Assert.InRange(count[i] / 30f, SpinController.instance.percent[i] - 3, SpinController.instance.percent[i] + 3);
-		Assert.Equal(1, Help("num_streng"));
+		Assert.Equal(count[2], Help("num_streng"));
 		Assert.Equal(count[3], Help("num_clock"));
 		Do("click Spin Button");
 		for (int i = 0; i < 4; i++)
