@@ -10,7 +10,7 @@ public class BuyPanel : MonoBehaviour {
     public Vector3 setBuyPanel_pos;
     RectTransform buyPanel;
 
-    int ID = -1; // ID di offerta
+    int ID = -1; // the selected item, as Shop.buyID
     void Awake() {
         instance = this;
     }

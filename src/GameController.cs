@@ -75,7 +75,7 @@ public class GameController : MonoBehaviour
 	// Biến lưu vị trí của đầu day neo
 	[HideInInspector]
 	public Vector3 _dayNeo, _moNeo;
-	private bool flag_vector = false, flag_click = false, flag_nextLevel = true, flag_moveMoneo = false, flag_revive = false, isComplete = false, waitNextLevel = false, flag = false;
+	private bool flag_vector = false, flag_click = false, flag_nextLevel = true, flag_moveMoneo = false, flag_revive = false, isComplete = false, waitNextLevel = false, flag_onFinishedAdded = false;
 	// Cac hieu ung
 	[SerializeField]
 	private GameObject Effect_CompleteGoalScore, IconMovePlayer, ObjsPlayer, Thuyen, VienBang, QuaMin, win_panel, gameOver_panel, perform_panel, saving_panel, loading_panel, _Congratulation;
@@ -555,15 +555,15 @@ public class GameController : MonoBehaviour
 	// Hàm deltaX
 	private void _moNeo_deltaX()
 	{	
-		float test = Input.acceleration.x;
+		float tiltX = Input.acceleration.x;
 		if (flag_moveMoneo)
 		{
 			// Tilt inside ±0.15 is a dead zone; beyond that the player moves 0.03 per frame, or
 			// 0.06 per frame beyond ±0.3, and stays within -2.6..2.7 world units.
-			if (test > 0.15f && test < 0.3f) deltaX += 0.03f;
-			else if (test >= 0.3f) deltaX += 0.06f;
-			else if (test < -0.15f && test > -0.3f) deltaX -= 0.03f;
-			else if (test <= -0.3f) deltaX -= 0.06f;
+			if (tiltX > 0.15f && tiltX < 0.3f) deltaX += 0.03f;
+			else if (tiltX >= 0.3f) deltaX += 0.06f;
+			else if (tiltX < -0.15f && tiltX > -0.3f) deltaX -= 0.03f;
+			else if (tiltX <= -0.3f) deltaX -= 0.06f;
 			if (deltaX > 2.7f) deltaX = 2.7f;
 			else if (deltaX < -2.6f) deltaX = -2.6f;
 
@@ -572,7 +572,7 @@ public class GameController : MonoBehaviour
 			if (Mathf.Abs(deltaX) > 0.75f)
 				IconMovePlayer.SetActive(false);
 
-			if (Mathf.Abs(test) > 0.15)
+			if (Mathf.Abs(tiltX) > 0.15)
 			{
 				if (currentLevel >= 25 && currentLevel <= 33)
 				{
@@ -713,9 +713,9 @@ public class GameController : MonoBehaviour
 
 		// The finish callbacks are attached only once. AddOnFinished adds more each time it is
 		// called, so without the guard GD1 and GD2 would run several times per catch.
-		if (!flag)
+		if (!flag_onFinishedAdded)
 		{
-			flag = true;
+			flag_onFinishedAdded = true;
 			TwpPrinfGift.AddOnFinished(() =>
 			{
 				GD1();
@@ -933,7 +933,7 @@ public class GameController : MonoBehaviour
 		{
 			ReviveController._set_countDown(ReviveController._get_countDown() - 1);
 			if (ReviveController._get_countDown() == 0)
-				ReviveController._isUseRevive(0);
+				ReviveController._set_isUseRevive(0);
 		}
 		MoNeoCollision._gift = 0;
 		MoNeoCollision.secret_gift_bag = string.Empty;
@@ -976,7 +976,7 @@ public class GameController : MonoBehaviour
 		PlayerPrefs.SetInt("level", 0);
 		PlayerPrefs.SetInt("current_score", PlayerPrefs.GetInt("firstScore_buy"));
 		ReviveController._set_countDown(0);
-		ReviveController._isUseRevive(0);
+		ReviveController._set_isUseRevive(0);
 		AutoFade.LoadLevel("GameMenu",0.5f,0,Color.clear);
 	}
 
@@ -1020,7 +1020,7 @@ public class GameController : MonoBehaviour
 			currentScore = attacks.Goal_score;
 			GameManager.Set_Current_Score(attacks.Goal_score);
 			ReviveController._set_countDown(6);
-			ReviveController._isUseRevive(1);
+			ReviveController._set_isUseRevive(1);
 			_revive_canvas.SetActive(false);
 		});
 	}

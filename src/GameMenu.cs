@@ -144,7 +144,7 @@ public class GameMenu : MonoBehaviour
             MoNeoCollision._gift = 0;
             MoNeoCollision.secret_gift_bag = "";
             ReviveController._set_countDown(0);
-            ReviveController._isUseRevive(0);
+            ReviveController._set_isUseRevive(0);
             Shop.SaveNumCloseShop(0);
             Shop.SaveNumDontBuy(0);
             // Unlike a new game, this path adds the first-purchase bonuses on top of the saved
@@ -198,7 +198,7 @@ public class GameMenu : MonoBehaviour
         MoNeoCollision._gift = 0;
         MoNeoCollision.secret_gift_bag = "";
         ReviveController._set_countDown(0);
-        ReviveController._isUseRevive(0);
+        ReviveController._set_isUseRevive(0);
         Shop.SaveNumCloseShop(0);
         Shop.SaveNumDontBuy(0);
         // A new game discards the saved counts and score and keeps only the first-purchase

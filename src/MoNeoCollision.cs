@@ -223,7 +223,7 @@ public class MoNeoCollision : SetSpeed
     /// substring match wins. Blocked obstacles (stone, and some items when flag_clickIce is false)
     /// clear _object, set secret_gift_bag to "up" and pull back at a fixed speed instead.
     /// </summary>
-    void _set_speed_and_delta_pos()
+    void _set_speed()
     {
         if (_object.name.IndexOf("500 gold") != -1)
         {
@@ -455,7 +455,7 @@ public class MoNeoCollision : SetSpeed
             // Must run before the sound checks and the _object null test. For obstacles that
             // cannot be pulled, it clears _object, so no joint, sorting change or tag parse
             // follows.
-            _set_speed_and_delta_pos();
+            _set_speed();
             //********************************
             // Sounds.
             if (collision.name.IndexOf("stone") != -1 || (collision.name.IndexOf("hedgehog") != -1 && GameController.instance.flag_clickIce == false)
@@ -541,7 +541,7 @@ public class MoNeoCollision : SetSpeed
                 // Saved for resume and for the destroy list.
                 name_of_exploited_mineral = _object.name;
 
-                StartCoroutine(Ab());
+                StartCoroutine(GrabAndPull());
             }
             GameController.instance.moneoPolygonCollider2D.enabled = false;
         }
@@ -551,7 +551,7 @@ public class MoNeoCollision : SetSpeed
     /// At 0.4 the joint is dropped for names that FixAnchor later snaps each frame. At 1 the
     /// rotation stops (time back to -1) and the claw starts pulling back.
     /// </summary>
-    IEnumerator Ab()
+    IEnumerator GrabAndPull()
     {
         time = 0;
         rotationZ = GameController.instance._goc.z;
@@ -581,11 +581,10 @@ public class MoNeoCollision : SetSpeed
         yield return new WaitForSeconds(during);
         Obj.SetActive(false);
     }
-    byte temp;
+    byte alphaByte;
     /// <summary>
     /// Fades img from `from` to `to` over `time` seconds in at most 100 waits of time/100. For
-    /// 255→0 over 0.7 s, halfway gives about 127. If parsing into a byte fails, temp keeps its
-    /// previous value.
+    /// 255→0 over 0.7 s, halfway gives about 127. If parsing into a byte fails, alphaByte becomes 0.
     /// </summary>
     IEnumerator Alpha(Image img, int from, int to, float time)
     {
@@ -598,9 +597,9 @@ public class MoNeoCollision : SetSpeed
                 // Each wait is one hundredth of the duration, so 0.7 s gives 7 ms steps.
                 yield return new WaitForSeconds(time / 100f);
                 value = (int)Mathf.Lerp(from, to, (Time.time - timeStart) / time);
-                byte.TryParse(value.ToString(), out temp);
+                byte.TryParse(value.ToString(), out alphaByte);
             }
-            img.color = new Color32(255, 255, 255, temp);
+            img.color = new Color32(255, 255, 255, alphaByte);
         }
     }
 

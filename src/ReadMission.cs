@@ -234,9 +234,9 @@ public class ReadMission : MonoBehaviour {
 		return PlayerPrefs.GetString ("Price");
 	}
 
-	public static void SaveMissionCompleted(string price)
+	public static void SaveMissionCompleted(string list)
 	{
-		PlayerPrefs.SetString ("listMissionCompleted", price);
+		PlayerPrefs.SetString ("listMissionCompleted", list);
 		PlayerPrefs.Save ();
 	}
 

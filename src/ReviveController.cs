@@ -16,14 +16,14 @@ public class ReviveController : MonoBehaviour {
 	[SerializeField] private float time;
 
 	private Image hinhTronGhi_img;
-	private float f;
-	private int t = 0;
+	private float fillStep;
+	private int stepCount = 0;
     private bool isUseRevive;
     // Use this for initialization
     void Start () {
 		// The fill step per FixedUpdate assumes a 0.02 s fixed step, so the ring fills in about
 		// `time` seconds.
-		f = 0.02f / time;
+		fillStep = 0.02f / time;
 		hinhTronGhi_img = hinhTronGhi.GetComponent<Image> ();
 
         isUseRevive = (_get_isUseRevive() == 0 ? false : true);
@@ -35,16 +35,16 @@ public class ReviveController : MonoBehaviour {
             {
                 if (hinhTronGhi_img.fillAmount < 1)
                 {
-                    hinhTronGhi_img.fillAmount += f;
+                    hinhTronGhi_img.fillAmount += fillStep;
                 }
                 else
                 {
                     flag_outTime = true;
                 }
 
-                t++;
+                stepCount++;
                 // The skip button appears after 100 steps, about 2 s.
-                if (t > 100)
+                if (stepCount > 100)
                 {
                     SkipButton.SetActive(true);
                 }
@@ -52,7 +52,7 @@ public class ReviveController : MonoBehaviour {
 		}
 	}
 
-	public static void _isUseRevive(int value)
+	public static void _set_isUseRevive(int value)
 	{
 		PlayerPrefs.SetInt ("useRevive", value);
 		PlayerPrefs.Save ();

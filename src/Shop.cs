@@ -502,9 +502,9 @@ public class Shop : MonoBehaviour
     }
     void _set_sprite_btn()
     {
-        // tempG is the clicked button. It is assumed not to be null; a click that selects no
-        // object would throw here.
-        GameObject tempG = EventSystem.current.currentSelectedGameObject;
+        // The clicked button is assumed not to be null; a click that selects no object would
+        // throw here.
+        GameObject clicked = EventSystem.current.currentSelectedGameObject;
 
         for (int i = 0; i < TargetButton.instance.button.Count; i++)
         {
@@ -513,7 +513,7 @@ public class Shop : MonoBehaviour
                 // Every other item button is reset to its plain sprite. The clicked one, or any
                 // button when Play or Buy was clicked, gets its highlighted sprite, and the buy
                 // panel moves to it.
-                if (TargetButton.instance.button[i].name != tempG.name && tempG.name != "Play Button" && tempG.name != "Buy Button")
+                if (TargetButton.instance.button[i].name != clicked.name && clicked.name != "Play Button" && clicked.name != "Buy Button")
                 {
                     if (TargetButton.instance.button[i].name == "Ice Button")
                     {
@@ -548,25 +548,25 @@ public class Shop : MonoBehaviour
                 }
                 else
                 {
-                    if (tempG.name == "Ice Button")
+                    if (clicked.name == "Ice Button")
                     {
-                        tempG.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click ice");
-                        BuyPanel.instance.setBuyPanel_pos = tempG.GetComponent<RectTransform>().position;
+                        clicked.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click ice");
+                        BuyPanel.instance.setBuyPanel_pos = clicked.GetComponent<RectTransform>().position;
                     }
-                    else if (tempG.name == "Dynamite Button")
+                    else if (clicked.name == "Dynamite Button")
                     {
-                        tempG.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click TNT");
-                        BuyPanel.instance.setBuyPanel_pos = tempG.GetComponent<RectTransform>().position;
+                        clicked.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click TNT");
+                        BuyPanel.instance.setBuyPanel_pos = clicked.GetComponent<RectTransform>().position;
                     }
-                    else if (tempG.name == "Streng Button")
+                    else if (clicked.name == "Streng Button")
                     {
-                        tempG.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click streng");
-                        BuyPanel.instance.setBuyPanel_pos = tempG.GetComponent<RectTransform>().position;
+                        clicked.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click streng");
+                        BuyPanel.instance.setBuyPanel_pos = clicked.GetComponent<RectTransform>().position;
                     }
-                    else if (tempG.name == "Clock Button")
+                    else if (clicked.name == "Clock Button")
                     {
-                        tempG.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click clock");
-                        BuyPanel.instance.setBuyPanel_pos = tempG.GetComponent<RectTransform>().position;
+                        clicked.GetComponent<Image>().sprite = SourcesSprite._mSourceSprites("click clock");
+                        BuyPanel.instance.setBuyPanel_pos = clicked.GetComponent<RectTransform>().position;
                     }
                 }
             }

@@ -7,9 +7,9 @@ using UnityEngine.UI;
 public class ToDayImgController : MonoBehaviour
 {
     bool flag_up;
-    byte temp;
+    byte alphaByte;
     Image mImg;
-    int x = 255;
+    int alpha = 255;
     void Start()
     {
         mImg = gameObject.GetComponent<Image>();
@@ -20,21 +20,20 @@ public class ToDayImgController : MonoBehaviour
     {
         if(flag_up)
         {
-            // Steps of 3 run one past the bounds (258 or 129); at 258 the byte parse fails, so
-            // temp becomes 0 and that frame is fully transparent.
-            x+=3;
+            // Steps of 3 go from 255 down to 129, one step past the lower bound, and back up to 255.
+            alpha+=3;
         }
         else
         {
-            x-=3;
+            alpha-=3;
         }
-        byte.TryParse(x.ToString(), out temp);
-        mImg.color = new Color32(255, 255, 255, temp);
-        if(x>=255)
+        byte.TryParse(alpha.ToString(), out alphaByte);
+        mImg.color = new Color32(255, 255, 255, alphaByte);
+        if(alpha>=255)
         {
             flag_up = false;
         }
-        if(x<=130)
+        if(alpha<=130)
         {
             flag_up = true;
         }

@@ -89,7 +89,7 @@ public class UpdateTextGamePlay : MonoBehaviour {
 	}
 	void Mission_Reward() {
 		int goal = 1;
-		int bonus = ReadMission.GetGoalMission();
+		int goalLeft = ReadMission.GetGoalMission();
 		switch(ReadMission.instance.missionID) {
 			case 1: goal = 1;break;
 			case 2: goal = 3;break;
@@ -106,11 +106,11 @@ public class UpdateTextGamePlay : MonoBehaviour {
 		}
 		if(current_LanguageID == 0) {
 			reward.text = "Reward: " + ReadMission.GetPrice();
-			mission.text = ReadMission.instance.mission + " (" + (goal - bonus) + "/" + goal + ")";
+			mission.text = ReadMission.instance.mission + " (" + (goal - goalLeft) + "/" + goal + ")";
 		}
 		else {
 			reward.text = LoadLanguage.instance.GetText("Reward",ReadMission.instance.priceID+"")["price"].ToString();
-			mission.text = LoadLanguage.instance.GetText("MissionList",ReadMission.instance.missionID+"")["Mission"].ToString() + " (" + (goal - bonus) + "/" + goal + ")";
+			mission.text = LoadLanguage.instance.GetText("MissionList",ReadMission.instance.missionID+"")["Mission"].ToString() + " (" + (goal - goalLeft) + "/" + goal + ")";
 		}
 	}
 	void SwitchFont(Font font) {
