@@ -117,7 +117,7 @@ public class GameController : MonoBehaviour
 		map.SetActive(true);
 		// Only the first RectTransform found under the map is used; its direct children are the
 		// grabbable objects.
-		int amountAttack = (int)map.GetComponentInChildren(typeof(RectTransform)).transform.childCount;
+		int amountAttack = map.GetComponentInChildren(typeof(RectTransform)).transform.childCount;
 
 		for (int i = 0; i < amountAttack; i++)
 		{

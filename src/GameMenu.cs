@@ -55,7 +55,7 @@ public class GameMenu : MonoBehaviour
         TwPosObjsRight.animationCurve.AddKey(0.6f, 0.95f);
         // Only a stored value of exactly 1 counts as true. Any other value, including 0 when the
         // key was never set, gives false.
-        isCongratulation = GameManager.GetCongratulation() == 1 ? true : false;
+        isCongratulation = GameManager.GetCongratulation() == 1;
         // The offset is read after a short delay, so a "move out" that fires before it is set uses
         // a deltaX of 0.
         StartCoroutine(GetDeltaX());

@@ -103,7 +103,7 @@ public class MissionController : MonoBehaviour {
 		}
 		else if(price.IndexOf("Ice") != -1) {
 			bonus = int.Parse(price.Remove(price.IndexOf("Ice")).Replace(" ",string.Empty));
-			GameManager._set_num_help("num_ice", (num_ice + bonus));
+			GameManager._set_num_help("num_ice", num_ice + bonus);
 			StartCoroutine(Demdiem(num_Ice.GetComponent<Text>(), num_ice, num_ice + bonus, 1f));
 		}
 

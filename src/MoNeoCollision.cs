@@ -509,12 +509,12 @@ public class MoNeoCollision : SetSpeed
                 {
                     // A gift bag keeps its tag as the reward. For "Money", the text after ")" in
                     // the matching scoreGift entry replaces it.
-                    secret_gift_bag = string.Empty + _object.tag;
+                    secret_gift_bag = _object.tag;
                     flag_gift_random = true;
                     if (secret_gift_bag == "Money")
                         foreach (string e in GameController.instance.scoreGift)
                             if (e.IndexOf(_object.name) != -1)
-                                secret_gift_bag = string.Empty + e.Substring(e.IndexOf(")") + 1);
+                                secret_gift_bag = e.Substring(e.IndexOf(")") + 1);
                 }
 
                 // Gắn khớp - CHUỘT

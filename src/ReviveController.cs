@@ -26,7 +26,7 @@ public class ReviveController : MonoBehaviour {
 		fillStep = 0.02f / time;
 		hinhTronGhi_img = hinhTronGhi.GetComponent<Image> ();
 
-        isUseRevive = (_get_isUseRevive() == 0 ? false : true);
+        isUseRevive = _get_isUseRevive() != 0;
     }
 	
 	void FixedUpdate () {

@@ -58,7 +58,7 @@ public class SettingController : MonoBehaviour
         // Renders at a fixed height of 720 with the width kept to the screen's aspect. For
         // example, a 2400x1080 screen gives round(720 * 2.222) = 1600, so 1600x720 fullscreen.
         Application.targetFrameRate = 60;
-        float deltaRatio = (float)Screen.width / (float)Screen.height;
+        float deltaRatio = (float)Screen.width / Screen.height;
         Screen.SetResolution(Mathf.RoundToInt(720 * deltaRatio), 720, true);
     }
 
@@ -572,7 +572,7 @@ public class SettingController : MonoBehaviour
             // Next Level is enabled once the score reaches the goal. For example, with a goal of
             // 1000, a score of 1000 or more turns it on, and 999 greys it out and blocks clicks.
             if (GameManager.Get_Current_Score() >= GameController.instance.attacks.Goal_score) sprite = "next level on"; else sprite = "next level off";
-            NextLevel_Button.GetComponent<Button>().interactable = (GameManager.Get_Current_Score() >= GameController.instance.attacks.Goal_score) ? true : false;
+            NextLevel_Button.GetComponent<Button>().interactable = GameManager.Get_Current_Score() >= GameController.instance.attacks.Goal_score;
         }
 
         img.sprite = SourcesSprite._mSourceSprites(sprite);

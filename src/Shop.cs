@@ -585,7 +585,7 @@ public class Shop : MonoBehaviour
                 yield return new WaitForSeconds(time / 100);
                 // Lerp is clamped, so the last steps settle on "to"; the (int) cast truncates
                 // toward zero, e.g. 0.7 of the way from 1000 to 250 shows 475.
-                value = (int)Mathf.Lerp((float)from, (float)to, (Time.time - timeStart) / time);
+                value = (int)Mathf.Lerp(from, to, (Time.time - timeStart) / time);
             }
             // Counts that change by fewer than 5 are item counts, so they get the "x" prefix; gold
             // changes of 250 or more show the bare number. If the loop's time ran out before the

@@ -21,7 +21,7 @@ public class SpinController : MonoBehaviour
     private Image IconMoneyImg;
     private Transform mSpin;
     private float goc, finish_goc;
-    private Boolean flag_spinning, Set_finish_goc;
+    private bool flag_spinning, Set_finish_goc;
 
     private Vector3 finishPos;
 
@@ -153,7 +153,7 @@ public class SpinController : MonoBehaviour
     /// </summary>
     private int _random_spin()
     {
-        float mRandom = UnityEngine.Random.Range(0f, 100f);
+        float mRandom = Random.Range(0f, 100f);
         float sum = 0;
         for (int i = 0; i < percent.Count; i++)
         {

@@ -110,7 +110,7 @@ public class Timer : MonoBehaviour
                     }
                 }
                 countDownIce.enabled = false;
-                ButtonIce.GetComponent<UnityEngine.UI.Button>().interactable=true;
+                ButtonIce.GetComponent<Button>().interactable=true;
                 yield break;
             }
         }
