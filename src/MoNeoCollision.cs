@@ -650,56 +650,54 @@ public class MoNeoCollision : SetSpeed
     /// </summary>
     void FixConnectedAnchor(GameObject Obj)
     {
-        GameObject _obj = Obj;
-
-        if (_obj.name.IndexOf("barrie") != -1)   // gắn connectedAnchor agri
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .5f;
-        else if (_obj.name.IndexOf("30 gold") != -1)  // gắn connectedAnchor gold
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .3f;
-        else if (_obj.name.IndexOf("_50 gold") != -1)  // gắn connectedAnchor gold
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .3f;
-        else if (_obj.name.IndexOf("100 gold") != -1)  // gắn connectedAnchor gold
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
-        else if (_obj.name.IndexOf("150 gold") != -1)  // gắn connectedAnchor gold
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .2f;
-        else if (_obj.name.IndexOf("300 gold") != -1)  // gắn connectedAnchor gold
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .15f;
-        else if (_obj.name.IndexOf("500 gold") != -1)  // gắn connectedAnchor gold
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .15f;
-        else if (_obj.name.IndexOf("al 1") != -1)  // gắn connectedAnchor al
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
-        else if (_obj.name.IndexOf("al 2") != -1)  // gắn connectedAnchor al
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
-        else if (_obj.name.IndexOf("al 3") != -1)  // gắn connectedAnchor al
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
-        else if (_obj.name.IndexOf("gift random") != -1)  // gắn connectedAnchor gift random
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .1f;
-        else if (_obj.name.IndexOf("close") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = new Vector2(-.35f, -3.4f);
-        else if (_obj.name.IndexOf("Pearl") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .9f;
-        else if (_obj.name.IndexOf("fish 1") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 3.9f;
-        else if (_obj.name.IndexOf("fish 2") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 2.9f;
-        else if (_obj.name.IndexOf("fish 3") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 2.6f;
-        else if (_obj.name.IndexOf("cua 1") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .65f;
-        else if (_obj.name.IndexOf("cua 2") != -1 || _obj.name.IndexOf("cua 3") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .65f;
-        else if (_obj.name.IndexOf("mouse 1") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 1.6f;
-        else if (_obj.name.IndexOf("mouse 2") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 1.8f;
-        else if (_obj.name.IndexOf("mouse 3") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .65f;
-        else if (_obj.name.IndexOf("hedgehog") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 3;
-        else if (_obj.name.IndexOf("TNT") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 1.9f;
-        else if (_obj.name.IndexOf("Den pin") != -1)
-            _obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 0.55f;
+        if (Obj.name.IndexOf("barrie") != -1)   // gắn connectedAnchor agri
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .5f;
+        else if (Obj.name.IndexOf("30 gold") != -1)  // gắn connectedAnchor gold
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .3f;
+        else if (Obj.name.IndexOf("_50 gold") != -1)  // gắn connectedAnchor gold
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .3f;
+        else if (Obj.name.IndexOf("100 gold") != -1)  // gắn connectedAnchor gold
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
+        else if (Obj.name.IndexOf("150 gold") != -1)  // gắn connectedAnchor gold
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .2f;
+        else if (Obj.name.IndexOf("300 gold") != -1)  // gắn connectedAnchor gold
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .15f;
+        else if (Obj.name.IndexOf("500 gold") != -1)  // gắn connectedAnchor gold
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .15f;
+        else if (Obj.name.IndexOf("al 1") != -1)  // gắn connectedAnchor al
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
+        else if (Obj.name.IndexOf("al 2") != -1)  // gắn connectedAnchor al
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
+        else if (Obj.name.IndexOf("al 3") != -1)  // gắn connectedAnchor al
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .25f;
+        else if (Obj.name.IndexOf("gift random") != -1)  // gắn connectedAnchor gift random
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .1f;
+        else if (Obj.name.IndexOf("close") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = new Vector2(-.35f, -3.4f);
+        else if (Obj.name.IndexOf("Pearl") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .9f;
+        else if (Obj.name.IndexOf("fish 1") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 3.9f;
+        else if (Obj.name.IndexOf("fish 2") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 2.9f;
+        else if (Obj.name.IndexOf("fish 3") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 2.6f;
+        else if (Obj.name.IndexOf("cua 1") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .65f;
+        else if (Obj.name.IndexOf("cua 2") != -1 || Obj.name.IndexOf("cua 3") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .65f;
+        else if (Obj.name.IndexOf("mouse 1") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 1.6f;
+        else if (Obj.name.IndexOf("mouse 2") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 1.8f;
+        else if (Obj.name.IndexOf("mouse 3") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * .65f;
+        else if (Obj.name.IndexOf("hedgehog") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 3;
+        else if (Obj.name.IndexOf("TNT") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 1.9f;
+        else if (Obj.name.IndexOf("Den pin") != -1)
+            Obj.GetComponent<FixedJoint2D>().connectedAnchor = -Vector2.up * 0.55f;
         else
             return;
     }

@@ -51,8 +51,7 @@ public class ResizeBackgroundToFillScreen : MonoBehaviour {
 
 	public float widthLayer { 
 		get {
-			float sizeX = _width * _xWidth.x;
-			return sizeX;
+			return _width * _xWidth.x;
 		}
 	}
 

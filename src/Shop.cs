@@ -83,19 +83,16 @@ public class Shop : MonoBehaviour
 
         // Once numCloseShop reads 2, both counters reset, so the shop opens normally again.
         // Nothing shown here ever sets numCloseShop to 2; it only ever saves 0.
-        int tempCount = LoadNumCloseShop();
-        if (tempCount == 2)
+        if (LoadNumCloseShop() == 2)
         {
             SaveNumCloseShop(0);
             SaveNumDontBuy(0);
         }
         else
         {
-            int temp_count = LoadNumDontBuy();
-
             // Two visits in a row without a purchase close the shop: the keeper is swapped for the
             // shaking version, item buttons are disabled, and Sorry replaces Spin.
-            if (temp_count >= 2)
+            if (LoadNumDontBuy() >= 2)
             {
                 isCloseShop = true;
                 manShake.SetActive(true);

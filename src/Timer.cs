@@ -99,9 +99,8 @@ public class Timer : MonoBehaviour
                 VienBang.SetActive(false);
                 EffectIce.SetActive(false);
                 GameController.instance.flag_clickIce=false;
-                GameObject[] tntClone;
                 // Pieces tagged "10" during ice that show the TNT sprite get their "TNT" tag back.
-                tntClone = GameObject.FindGameObjectsWithTag("10");
+                GameObject[] tntClone = GameObject.FindGameObjectsWithTag("10");
                 for(int i = 0; i<tntClone.Length; i++)
                 {
                     if(tntClone[i].GetComponent<SpriteRenderer>().sprite.name=="TNT")
