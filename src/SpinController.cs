@@ -179,11 +179,11 @@ public class SpinController : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows only Gift[numObj], so -1 hides them all. Gift must hold at least 6 entries.
+    /// Shows only Gift[numObj], so -1 hides them all. Gift must hold at least giftCount entries.
     /// </summary>
     private void SetActive(int numObj)
     {
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < giftCount; i++)
         {
             if (i == numObj)
                 Gift[i].SetActive(true);
